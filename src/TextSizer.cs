@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class TextSizer : MonoBehaviour {
+    public GUIText[] Texts;
+    int TextValue;
+    public int Value;
+	// Use this for initialization
+	void Awake () 
+    {
+        // The font scales with screen width, so at 1080 px wide with Value 50 the font size is 21.
+        TextValue = Screen.width;
+        // Zero would divide by zero in Start, so it falls back to 50.
+        if (Value == 0)
+        {
+            Value = 50;
+        }
+       
+	}
+
+    
+	void Start () 
+    {
+        int i;
+        for (i = 0; i < Texts.Length; i++)
+        {
+            Texts[i].fontSize = TextValue / Value;
+        }
+	}
+    void Update()
+    {
+    }
+}
