@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether the play area or a pop-up has the input.
+/// </summary>
+public enum eGAMESTATE
+{
+	PlayArea,
+	PopUp,
+}
