@@ -261,6 +261,7 @@ public class AchievementsHandler : MonoBehaviour {
 		string _savedNames = getStringWithAllGameDatas();
 		
 		byte[] myData = System.Text.Encoding.UTF8.GetBytes(_savedNames);
+		PlayGameServicesHandler.Instance.SaveGame(_savedGameName, myData);
 	}
 
 	/// <summary>

@@ -175,7 +175,7 @@ public class ExternalInterfaceHandler : MonoBehaviour {
 		case eBUTTON_CALL_STATE.RemoveAds:
 			break;
 		case eBUTTON_CALL_STATE.UnlockAllLevels:
-			// Purchase indices passed to Purchaser: arrows 0, bows 1, levels 2, all three 3, coin
+			// Purchase indices passed to BuyProductID: arrows 0, bows 1, levels 2, all three 3, coin
 			// packs 4 to 9.
 			OnInAppClick ("2");
 			break;
@@ -329,7 +329,7 @@ public class ExternalInterfaceHandler : MonoBehaviour {
 				if (isTesting)
 						OnReturn ();
 				else {
-						Purchaser.Instance.BuyProductID (int.Parse (_InAppID));
+						InAppPurchaseManager.Instance.BuyProductID (int.Parse (_InAppID));
 				}
 
 		}

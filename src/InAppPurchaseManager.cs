@@ -3,6 +3,7 @@ using UnityEngine;
 
 public class InAppPurchaseManager : MonoBehaviour
 {
+    public static InAppPurchaseManager Instance;
     public static string pricesArrayKey = "pricesArrayKey";
 
     public static string[] allSkus = {
@@ -21,6 +22,16 @@ public class InAppPurchaseManager : MonoBehaviour
     public static List<string> prices = new List<string>();
 
     public static List<GoogleSkuInfo> storeProducts;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    public void BuyProductID(int i)
+    {
+        GoogleIAB.purchaseProduct(allSkus[i]);
+    }
 
     private void Start()
     {

@@ -290,6 +290,8 @@ public class LevelSelection : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        if (Input.GetKeyDown(KeyCode.Escape))
+            OnButtonClick(StaticVariables._backButtonString);
         if (StaticVariables.mMenuState == e_MENU_STATE.LEVEL_SELECTION)
         {
             PlayButtonVisibility();

@@ -279,6 +279,12 @@ Debug.Log("DEvice LAng :"+Application.systemLanguage);
 		_DailyBonusBtn.SetActive (false);
 	}
 
+	void Update()
+	{
+		if (Input.GetKeyDown (KeyCode.Escape))
+			OnButtonClick (StaticVariables._backButtonString);
+	}
+
 	public void UpdateCoinCount()
 	{
 		_CoinInShop.text = string.Empty+PlayerPrefs.GetInt(StaticVariables._sTotalCoins);
@@ -895,6 +901,9 @@ Debug.Log("DEvice LAng :"+Application.systemLanguage);
 	//#####################################END CLOUD SAVE CODE#############################
 	public void OncloudSaveButtonClick()
 	{
+		string _sSavedData = PlayGameServicesHandler.Instance.LoadGame (AchievementsHandler._savedGameName);
+		if (_sSavedData != null)
+			SetDataFromCloud (_sSavedData);
 	}
 
 	/// <summary>

@@ -341,6 +341,8 @@ public class UIHandler : MonoBehaviour
 
 
 	void Update () {
+		if (Input.GetKeyDown (KeyCode.Escape))
+			OnButtonClick (StaticVariables._backButtonString);
 		if(!isDataSet || StaticVariables._bIsCameraEffects){return;}
 
 		// A level time of 100000 means the level is untimed, so the countdown never runs for it;
@@ -385,6 +387,7 @@ public class UIHandler : MonoBehaviour
 		{
 			StaticVariables._iSkipLevelVal = 0;
 		}
+		StaticVariables._iSkipLevelNo = StaticVariables._iCurrentLevelNo;
 		StaticVariables._iSkipLevelVal +=1;
 		_LFText = "Target Not Completed.";
 		// The skip offer is checked first, so on a fourth failure a time-out still leads to the
