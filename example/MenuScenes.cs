@@ -171,7 +171,7 @@ namespace ArcheryHost
 			}
 			dailyUI._ClaimBonusTimer = Kit.Text("DailyBonusTimer", daily.transform);
 			Labelled("Claim", daily.transform, dailyUI.OnClaimClick, eLanguageKeys.claim);
-			Kit.Button("Back", daily.transform, () => click("Back"));
+			Kit.Button("Back", daily.transform, dailyUI.OnCloseClick);
 
 			// The one-time welcome bonus.
 			GameObject welcome = Page("OneTimeBonusPage", canvas, eLanguageKeys.welcometitle);
