@@ -347,7 +347,7 @@ public class UIHandler : MonoBehaviour
 
 		// A level time of 100000 means the level is untimed, so the countdown never runs for it;
 		// it also stops while instructions show or the freeze power-up is active.
-		if(StaticVariables.mGameState == e_GAME_UI_STATE.InGame && StaticVariables._iTotalTimeForLevelsinsec != 100000 && !StaticVariables._isInstructionAvalaible && !StaticVariables._isFreezePowerUp)
+		if(StaticVariables.mGameState == e_GAME_UI_STATE.InGame && StaticVariables._iTotalTimeForLevelsinsec != 100000 && StaticVariables._iTotalTimeForLevelsinsec > 0 && !StaticVariables._isInstructionAvalaible && !StaticVariables._isFreezePowerUp)
 		{
 			// Time is collected from deltaTime and one second is taken off once more than a second
 			// has built up; the fraction over one second is dropped when the counter resets.
