@@ -163,19 +163,24 @@ namespace ArcheryHost
 				Console.WriteLine("no bow here");
 				return;
 			}
+			GameObject hit = Find(target);
+			if (target != "" && hit == null)
+			{
+				Console.WriteLine("no object " + target);
+				return;
+			}
 			HashSet<GameObject> before = new HashSet<GameObject>(Engine.Objects);
 			bow.ShootArrow();
 			if (target == "")
 				return;
-			GameObject hit = Find(target);
 			Arrow arrow = NewArrow(before);
 			if (arrow == null)
 			{
 				Engine.Step();
 				arrow = NewArrow(before);
 			}
-			if (hit == null || arrow == null)
-				Console.WriteLine(hit == null ? "no object " + target : "no arrow was shot");
+			if (arrow == null)
+				Console.WriteLine("no arrow was shot");
 			else
 				Engine.Trigger(arrow.gameObject, hit);
 		}
