@@ -128,10 +128,12 @@ namespace ArcheryHost
 				&& Mathf.Abs(s.x) > 0.01f && Mathf.Abs(s.y) > 0.01f;
 		}
 
-		// Active, interactable buttons within 1000 of the centre of the screen (and not scaled to nothing).
+		// Active, interactable buttons within 1000 of the centre of the screen (not scaled to nothing, and
+		// taking touches: a button whose image is no raycast target can't be hit).
 		public static IEnumerable<Button> Buttons()
 		{
-			return Engine.Objects.Select(o => o.GetComponent<Button>()).Where(b => b != null && b.interactable && OnScreen(b));
+			return Engine.Objects.Select(o => o.GetComponent<Button>()).Where(b => b != null && b.interactable && OnScreen(b)
+				&& (b.GetComponent<Image>() == null || b.GetComponent<Image>().raycastTarget));
 		}
 
 		public static IEnumerable<Text> Texts()
