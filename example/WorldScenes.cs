@@ -150,6 +150,7 @@ namespace ArcheryHost
 			Kit.Text("FreezeCoinsText", freeze._CoinCountObj.transform);
 			UI.TimerForFreeArrows = Label("FreeArrows", hud.transform, eLanguageKeys.unlimitedarrows).gameObject;
 			UI._Health = Kit.Image("Health", hud.transform);
+			UI._Health.color = new Color(1f, 0f, 0f, 0f);   // the red overlay of an animal's attack
 			UI._Health.enabled = false;
 			UI._aniText = Kit.Text("HitText", hud.transform);
 			UI._aniText.gameObject.SetActive(false);

@@ -116,11 +116,13 @@ namespace UnityEngine
 			Time.deltaTime = Time.unscaledDeltaTime = 0;
 		}
 
-		// The host reports that a and b touched: OnTriggerEnter on both, each with the other's collider.
+		// The host reports that a and b touched: OnTriggerEnter on both, each with the other's collider
+		// (none while either collider is disabled).
 		public static void Trigger(GameObject a, GameObject b)
 		{
 			Collider ca = a.GetComponent<Collider>() ?? a.AddComponent<BoxCollider>();
 			Collider cb = b.GetComponent<Collider>() ?? b.AddComponent<BoxCollider>();
+			if (!ca.enabled || !cb.enabled) return;   // a disabled collider takes no triggers
 			Send(a, "OnTriggerEnter", new object[] { cb });
 			if (Object.Alive(b)) Send(b, "OnTriggerEnter", new object[] { ca });
 		}
