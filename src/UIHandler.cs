@@ -346,7 +346,7 @@ public class UIHandler : MonoBehaviour
 		if(!isDataSet || StaticVariables._bIsCameraEffects){return;}
 
 		// A level time of 100000 means the level is untimed, so the countdown never runs for it;
-		// it also stops while instructions show or the freeze power-up is active.
+		// it also stops at zero, and while instructions show or the freeze power-up is active.
 		if(StaticVariables.mGameState == e_GAME_UI_STATE.InGame && StaticVariables._iTotalTimeForLevelsinsec != 100000 && StaticVariables._iTotalTimeForLevelsinsec > 0 && !StaticVariables._isInstructionAvalaible && !StaticVariables._isFreezePowerUp)
 		{
 			// Time is collected from deltaTime and one second is taken off once more than a second
