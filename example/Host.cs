@@ -171,25 +171,14 @@ namespace ArcheryHost
 				Console.WriteLine("no object " + target);
 				return;
 			}
-			HashSet<GameObject> before = new HashSet<GameObject>(Engine.Objects);
+			GameObject arrow = bow.lastArrow;
 			bow.ShootArrow();
 			if (target == "")
 				return;
-			Arrow arrow = NewArrow(before);
-			if (arrow == null)
-			{
-				Engine.Step();
-				arrow = NewArrow(before);
-			}
-			if (arrow == null)
+			if (bow.lastArrow == arrow)
 				Console.WriteLine("no arrow was shot");
 			else
-				Engine.Trigger(arrow.gameObject, hit);
-		}
-
-		static Arrow NewArrow(HashSet<GameObject> before)
-		{
-			return Engine.Objects.Where(o => !before.Contains(o)).Select(o => o.GetComponent<Arrow>()).FirstOrDefault(x => x != null);
+				Engine.Trigger(bow.lastArrow, hit);
 		}
 	}
 }
