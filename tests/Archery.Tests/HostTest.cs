@@ -1,5 +1,6 @@
 // Base class: each test starts from empty prefs in a temp file and a freshly booted host (MenuScene).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using ArcheryHost;
@@ -8,17 +9,29 @@ using UnityEngine.UI;
 
 namespace Archery.Tests
 {
-	public abstract class HostTest
+	public abstract class HostTest : IDisposable
 	{
+		// What the scripts and stand-ins logged since the test began.
+		protected readonly List<string> log = new List<string>();
+		readonly Action<string> oldLog = Engine.Log;
+		readonly string dir;
+
 		protected HostTest()
 		{
-			string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "archery-test-" + Guid.NewGuid().ToString("N"))).FullName;
+			Engine.Log = s => log.Add(s);
+			dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "archery-test-" + Guid.NewGuid().ToString("N"))).FullName;
 			Environment.SetEnvironmentVariable("ARCHERY_PREFS", Path.Combine(dir, "prefs.txt"));
 			PlayerPrefs.Reload();
 			Engine.Reset();
 			PlayerPrefs.DeleteAll();
 			GoogleIAB.SetPaidForTests(false);
 			Host.Boot();
+		}
+
+		public void Dispose()
+		{
+			Engine.Log = oldLog;
+			Directory.Delete(dir, true);
 		}
 
 		protected static void Run(float seconds)

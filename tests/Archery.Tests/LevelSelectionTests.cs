@@ -8,21 +8,8 @@ using Xunit;
 
 namespace Archery.Tests
 {
-	public class LevelSelectionTests : HostTest, IDisposable
+	public class LevelSelectionTests : HostTest
 	{
-		readonly List<string> log = new List<string>();
-		readonly Action<string> oldLog = Engine.Log;
-
-		public LevelSelectionTests()
-		{
-			Engine.Log = s => { log.Add(s); oldLog?.Invoke(s); };
-		}
-
-		public void Dispose()
-		{
-			Engine.Log = oldLog;
-		}
-
 		static int Pref(string key)
 		{
 			return PlayerPrefs.GetInt(key);

@@ -8,21 +8,8 @@ using Xunit;
 
 namespace Archery.Tests
 {
-	public class MenuTests : HostTest, IDisposable
+	public class MenuTests : HostTest
 	{
-		readonly List<string> log = new List<string>();
-		readonly Action<string> oldLog = Engine.Log;
-
-		public MenuTests()
-		{
-			Engine.Log = s => log.Add(s);
-		}
-
-		public void Dispose()
-		{
-			Engine.Log = oldLog;
-		}
-
 		static int Today => (int)(DateTime.Today.Ticks / TimeSpan.TicksPerDay);
 		static int Coins => PlayerPrefs.GetInt(StaticVariables._sTotalCoins);
 		static int Arrows => PlayerPrefs.GetInt(StaticVariables._sTotalArrows);

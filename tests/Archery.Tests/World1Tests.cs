@@ -8,21 +8,8 @@ using Xunit;
 
 namespace Archery.Tests
 {
-	public class World1Tests : HostTest, IDisposable
+	public class World1Tests : HostTest
 	{
-		readonly List<string> log = new List<string>();
-		readonly Action<string> oldLog = Engine.Log;
-
-		public World1Tests()
-		{
-			Engine.Log = s => log.Add(s);
-		}
-
-		public void Dispose()
-		{
-			Engine.Log = oldLog;
-		}
-
 		static int Pref(string key) => PlayerPrefs.GetInt(key);
 		static int Coins => Pref(StaticVariables._sTotalCoins);
 		static int Stock => Pref(StaticVariables._sTotalArrows);

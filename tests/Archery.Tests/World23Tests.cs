@@ -10,21 +10,8 @@ using Xunit;
 
 namespace Archery.Tests
 {
-	public class World23Tests : HostTest, IDisposable
+	public class World23Tests : HostTest
 	{
-		readonly List<string> log = new List<string>();
-		readonly Action<string> oldLog = Engine.Log;
-
-		public World23Tests()
-		{
-			Engine.Log = s => { log.Add(s); oldLog?.Invoke(s); };
-		}
-
-		public void Dispose()
-		{
-			Engine.Log = oldLog;
-		}
-
 		// Starts a level as the level selection would (odd levels in Theme1, even in Theme2).
 		static void Play(int world, int level, int coins = 0)
 		{
