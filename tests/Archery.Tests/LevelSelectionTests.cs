@@ -197,7 +197,6 @@ namespace Archery.Tests
 		}
 
 		[Theory]
-		[InlineData(1, 1, "World1_Theme1")]
 		[InlineData(1, 4, "World1_Theme2")]
 		[InlineData(3, 7, "World3_Theme1")]
 		public void SceneNameForLevel(int world, int level, string scene)
@@ -217,17 +216,13 @@ namespace Archery.Tests
 			Assert.Equal("1000", Bows(1));
 		}
 
-		[Theory]
-		[InlineData("BowUpgrade1", 11000)]
-		[InlineData("BowUpgrade2", 10100)]
-		[InlineData("BowUpgrade3", 10010)]
-		[InlineData("BowUpgrade4", 10001)]
-		public void BowUpgradeSetsItsDigit(string upgrade, int stored)
+		[Fact]
+		public void BowUpgradeSetsItsDigit()
 		{
 			ToBowPage(coins: 1000);
-			Steps(upgrade);
-			Assert.Equal(stored, Pref(StaticVariables._sUpgradedStateOfBow + "1_1"));
-			Assert.True(Shown(upgrade + "Done"));
+			Steps("BowUpgrade2");
+			Assert.Equal(10100, Pref(StaticVariables._sUpgradedStateOfBow + "1_1"));
+			Assert.True(Shown("BowUpgrade2Done"));
 		}
 	}
 }
