@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the frame loop, life cycle, scenes and the host API (Engine is not Unity's),
-// with Time, Application, SceneManager and Debug.
+// with Time, Application and Debug, and the SceneManagement namespace GSConfig imports.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -50,7 +50,6 @@ namespace UnityEngine
 		public static void Step(float dt = 0.05f)
 		{
 			frame++;
-			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.now += Time.deltaTime;
 			Input.BeginFrame();
@@ -113,7 +112,7 @@ namespace UnityEngine
 			Input.Clear();
 			Time.timeScale = 1;
 			Time.now = 0;
-			Time.deltaTime = Time.unscaledDeltaTime = 0;
+			Time.deltaTime = 0;
 		}
 
 		// The host reports that a and b touched: OnTriggerEnter on both, each with the other's collider
@@ -249,7 +248,7 @@ namespace UnityEngine
 			}
 		}
 
-		// SendMessage: the method by name on every script of the object, with the value if it takes one.
+		// The method by name on every script of the object, with the value if it takes one.
 		internal static void Send(GameObject g, string name, object[] args)
 		{
 			foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToArray())
@@ -290,7 +289,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		internal static double now;
 		public static float time => (float)now;
 		public static float timeScale { get; set; } = 1;
@@ -316,20 +314,12 @@ namespace UnityEngine
 	{
 		static void Write(object message) => Engine.Log?.Invoke(message?.ToString() ?? "Null");
 		public static void Log(object message) => Write(message);
-		public static void LogWarning(object message) => Write(message);
 		public static void LogError(object message) => Write(message);
 	}
 }
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene
-	{
-		public string name { get; internal set; }
-	}
-
-	public static class SceneManager
-	{
-		public static Scene GetActiveScene() => new Scene { name = Engine.loadedScene };
-	}
+	// Empty: GSConfig imports the namespace and uses nothing from it, and a namespace needs a type to exist in an assembly.
+	public static class SceneManager { }
 }

@@ -100,9 +100,6 @@ namespace UnityEngine
 			return default;
 		}
 
-		public void SendMessage(string methodName, object value = null) =>
-			Engine.Send(this, methodName, value == null ? new object[0] : new[] { value });
-
 		public static GameObject Find(string name) => Engine.objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
 		public static GameObject FindGameObjectWithTag(string tag) => Engine.objects.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
 	}
@@ -113,14 +110,12 @@ namespace UnityEngine
 		public GameObject gameObject => go;
 		public Transform transform => go.trans;
 		public override string name { get => go.name; set => go.name = value; }
-		public string tag { get => go.tag; set => go.tag = value; }
+		public string tag { get => go.tag; }
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
 		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
 		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-		public void SendMessage(string methodName, object value = null) => go.SendMessage(methodName, value);
 	}
 
 	public class Behaviour : Component

@@ -9,14 +9,14 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, A, Escape }
+	public enum KeyCode { A, Escape }
 	public enum TouchPhase { Began }
 	public enum SystemLanguage { Arabic, Chinese, Dutch, English, French, German, Italian, Japanese, Korean, Portuguese, Russian, Spanish }
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
-		public TouchPhase phase { get; set; }
+		public int fingerId { get; }
+		public TouchPhase phase { get; }
 	}
 
 	public static class Input
@@ -30,7 +30,6 @@ namespace UnityEngine
 		internal static void Clear() { next.Clear(); down.Clear(); }
 
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-		public static bool GetKey(KeyCode key) => down.Contains(key);
 		public static bool GetMouseButtonDown(int button) => false;
 		public static int touchCount => 0;
 		public static Touch GetTouch(int index) => default;
@@ -104,7 +103,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
 	public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-	public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
+	public class SpaceAttribute : Attribute { public SpaceAttribute(float height) { } }
 	[AttributeUsage(AttributeTargets.Field)]
 	public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
 	[AttributeUsage(AttributeTargets.Field)]
@@ -176,9 +175,8 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public Color color { get; set; } = Color.white;
-		public void SetColor(string name, Color value) => colors[name] = value;
+		public void SetColor(string name, Color value) { }
 	}
 
 	public class Sprite : Object { }
@@ -186,8 +184,7 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		Material mat;
-		public bool enabled = true;
-		public Material material { get => mat ?? (mat = new Material()); set => mat = value; }
+		public Material material { get => mat ?? (mat = new Material()); }
 	}
 
 	public class SpriteRenderer : Renderer
@@ -197,7 +194,6 @@ namespace UnityEngine
 
 	public class GUIText : Behaviour
 	{
-		public string text = "";
 		public int fontSize;
 	}
 }

@@ -10,13 +10,11 @@ namespace UnityEngine
 namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
-	public delegate void UnityAction<T0>(T0 arg0);
 
 	public class UnityEvent
 	{
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) => listeners.Add(call);
-		public void RemoveAllListeners() => listeners.Clear();
 		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
 	}
 }
@@ -28,11 +26,10 @@ namespace UnityEngine.EventSystems
 	// No pointer is ever over the UI: the host clicks buttons itself.
 	public class EventSystem : UIBehaviour
 	{
-		public static EventSystem current { get; set; }
-		public GameObject currentSelectedGameObject { get; private set; }
+		public static EventSystem current { get; }
+		public GameObject currentSelectedGameObject { get; }
 		public bool IsPointerOverGameObject() => false;
 		public bool IsPointerOverGameObject(int pointerId) => false;
-		void OnEnable() => current = this;
 	}
 }
 
@@ -50,7 +47,6 @@ namespace UnityEngine.UI
 	public class Text : Graphic
 	{
 		public string text { get; set; } = "";
-		public int fontSize { get; set; } = 14;
 	}
 
 	public class Image : Graphic
@@ -69,7 +65,7 @@ namespace UnityEngine.UI
 
 	public class Button : Selectable
 	{
-		public UnityEvent onClick { get; set; } = new UnityEvent();
+		public UnityEvent onClick { get; } = new UnityEvent();
 	}
 
 	public class Slider : Selectable
@@ -80,6 +76,6 @@ namespace UnityEngine.UI
 	[RequireComponent(typeof(RectTransform))]
 	public class ScrollRect : UIBehaviour
 	{
-		public RectTransform content { get; set; }
+		public RectTransform content { get; }
 	}
 }
