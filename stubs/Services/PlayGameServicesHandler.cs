@@ -36,8 +36,6 @@ public class PlayGameServicesHandler : MonoBehaviour
 	public void PushScoreToLeaderBoard(int score, Action<bool> onDone)
 	{
 		Debug.Log("PlayGameServicesHandler: submit score " + score);
-		if (onDone != null)
-			onDone(true);
 	}
 
 	public void ShowLeaderBoard(string leaderboardId)
