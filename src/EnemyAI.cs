@@ -20,8 +20,7 @@ public class EnemyAI : MonoBehaviour
 		_isDead = true;
 		foreach (Collider _col in GetComponentsInChildren<Collider>())
 			_col.enabled = false;
-		if (SoundManager.Instance)
-			SoundManager.Instance.AnimalSound(mEnemyType);
+		SoundManager.Instance.AnimalSound(mEnemyType);
 	}
 
 	/// <summary>
@@ -33,7 +32,7 @@ public class EnemyAI : MonoBehaviour
 			return;
 		if (mCharacterType != eCHARACTER_PROPERTY.Walk_Attack && mCharacterType != eCHARACTER_PROPERTY.Run_Attack)
 			return;
-		if (StaticVariables.mGameState == e_GAME_UI_STATE.InGame && UIHandler.Instance)
+		if (StaticVariables.mGameState == e_GAME_UI_STATE.InGame)
 			UIHandler.Instance.decreaseHealthOnAnimalHit();
 	}
 }

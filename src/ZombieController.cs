@@ -20,15 +20,14 @@ public class ZombieController : MonoBehaviour
 			return;
 		foreach (Collider _col in GetComponentsInChildren<Collider>())
 			_col.enabled = false;
-		if (SoundManager.Instance)
-			SoundManager.Instance.PlayZombieEffect();
+		SoundManager.Instance.PlayZombieEffect();
 	}
 
 	void OnTriggerEnter(Collider _obj)
 	{
 		if (_state == ZombieState.Dead || StaticVariables._isFreezePowerUp || _obj.tag != "Player")
 			return;
-		if (StaticVariables.mGameState == e_GAME_UI_STATE.InGame && UIHandler.Instance)
+		if (StaticVariables.mGameState == e_GAME_UI_STATE.InGame)
 			UIHandler.Instance.decreaseHealthOnAnimalHit();
 	}
 }
