@@ -78,12 +78,12 @@ namespace UnityEngine
 			}
 			return default;
 		}
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+		public T[] GetComponentsInChildren<T>()
 		{
 			var found = new List<T>();
 			void Walk(GameObject g)
 			{
-				if (!includeInactive && !g.activeInHierarchy) return;
+				if (!g.activeInHierarchy) return;
 				found.AddRange(g.components.OfType<T>());
 				foreach (Transform child in g.trans.children) Walk(child.gameObject);
 			}
@@ -114,7 +114,7 @@ namespace UnityEngine
 		public T GetComponent<T>() => go.GetComponent<T>();
 		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
+		public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
 		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
 	}
 

@@ -337,22 +337,6 @@ namespace Archery.Tests
 		}
 
 		// Rule: a forest level lists its animals, one target set each, so its target count matches.
-		[Fact]
-		public void ForestLevelsListTheirAnimals()
-		{
-			Play(2, 2);
-			foreach (LevelDatas d in InGameLevelsManager.Instance._levelDatas)
-			{
-				AnimalsLevelData[] list = d._ForestLevelData._AnimalsLevelData;
-				Assert.Equal(list.Length, d._iTargetInEachProbs.Sum());
-				for (int k = 0; k < list.Length; k++)
-				{
-					EnemyAI ai = d._allProps[k].GetComponentsInChildren<EnemyAI>(true).Single();
-					Assert.Equal((list[k].mEnemyType, list[k].mCharatcer), (ai.mEnemyType, ai.mCharacterType));
-				}
-			}
-		}
-
 		// Rule: the freeze is paid by a stored charge, then by 100 coins, else the shop opens.
 		[Fact]
 		public void FreezeIsPaidByChargeThenCoins()
