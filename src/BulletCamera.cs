@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The main camera: the hero controller moves it between the follow and the aiming view, and the
-/// bow's release shoots from it.
+/// The main camera: it follows the hero (Effect1) or holds the aiming view (Effect6), as the hero
+/// controller sets _cameraEffect; the bow's release shoots from it, and it follows the arrow with
+/// GameManager.currentCamEffectNo's effect while StaticVariables._bIsCameraEffects is set.
 /// </summary>
 public class BulletCamera : MonoBehaviour
 {
@@ -15,6 +16,45 @@ public class BulletCamera : MonoBehaviour
 	public GameObject _ArrowPrefab;
 	[HideInInspector]
 	public GameObject lastArrow;
+
+	// Where effects 1 to 6 put the camera, in the arrow's frame.
+	static readonly Vector3[] _effectOffsets = {
+		new Vector3(0f, 0.3f, -1.5f), new Vector3(1.5f, 0.3f, 0f), new Vector3(-1.5f, 0.3f, 0f),
+		new Vector3(0f, 2f, -0.5f), new Vector3(0f, 0.3f, 1.5f), new Vector3(0.5f, 0.5f, 3f) };
+	int _iEffectNo;
+	float _fEffectTime;
+
+	// After the hero has moved: the shot's effect while it plays, else the walking or aiming view.
+	void LateUpdate()
+	{
+		if (StaticVariables._bIsCameraEffects)
+		{
+			_fEffectTime += Time.deltaTime;
+			// A hit (the arrow sticks to what it hit) ends the effect 1.5 s after the shot, before
+			// GameManager's check 2 s after the hit; a miss ends it when the arrow is gone.
+			if (lastArrow && (lastArrow.transform.parent == null || _fEffectTime < 1.5f))
+			{
+				Transform _arrow = lastArrow.transform;
+				transform.position = _arrow.position + _arrow.rotation * _effectOffsets[_iEffectNo - 1];
+				transform.rotation = Quaternion.LookRotation(_arrow.position - transform.position);
+				return;
+			}
+			StaticVariables._bIsCameraEffects = false;
+		}
+		Transform _hero = GameManager._manager.characterControl.transform;
+		if (_cameraEffect == CameraFollowEffects.Effect1)
+		{
+			transform.position = _hero.position + Vector3.up * 2f - _hero.forward * distance;
+			transform.rotation = Quaternion.LookRotation(_hero.position + Vector3.up - transform.position);
+		}
+		else if (_cameraEffect == CameraFollowEffects.Effect6)
+		{
+			// The eye point, as the hero controller set it; FinalRotWithLerp holds yaw, then pitch.
+			transform.position = _hero.position + new Vector3(0, 1.8f, 0);
+			Vector3 _aim = Quaternion.Euler(FinalRotWithLerp.y, FinalRotWithLerp.x, 0) * Vector3.forward;
+			transform.rotation = Quaternion.LookRotation(Vector3.Slerp(transform.forward, _aim, Time.deltaTime * 5));
+		}
+	}
 
 	/// <summary>
 	/// The bow slider's release. Only while aiming in play, and only with an arrow left or during
@@ -35,9 +75,12 @@ public class BulletCamera : MonoBehaviour
 		StaticVariables._iArrowUsedInLevel++;
 		SoundManager.Instance.PlayArrowReleaseEffect();
 		UIHandler.Instance.OnTargetHitChangeValues();
-		// On the first play the shot moves the instructions on; instruction 4 clears itself.
-		if (StaticVariables._isInstructionAvalaible)
+		// On the first play the first shot moves the instructions on; instruction 4 clears itself.
+		if (StaticVariables._isInstructionAvalaible && StaticVariables._iArrowUsedInLevel == 1)
 			InstructionHandler.Instance.ShowInstruction(4);
 		lastArrow = Instantiate(_ArrowPrefab, transform.position, transform.rotation) as GameObject;
+		_iEffectNo = GameManager._manager.currentCamEffectNo;
+		_fEffectTime = 0;
+		StaticVariables._bIsCameraEffects = true;
 	}
 }

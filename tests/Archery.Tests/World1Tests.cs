@@ -118,6 +118,45 @@ namespace Archery.Tests
 			Assert.NotNull(Host.Find("Set2"));
 		}
 
+		// Only the first shot of a first play brings instruction 4, whose end puts the HUD back: a
+		// later shot must not re-arm it over the complete screen.
+		[Fact]
+		public void FirstPlay_ShotsSoonAfterTheFirst_LeaveLevelClearAnswering()
+		{
+			Play(1);
+			PlayerPrefs.SetInt("ShowInstructions_1", 0);
+			Engine.LoadScene("World1_Theme1");
+			Run(1f);
+			Aim();
+			Hit("Target");
+			Run(3f);
+			Aim();
+			Hit("Target");
+			Hit("Target");
+			Run(8f);
+			Tap("Home");
+			Run(3f);
+			Assert.Equal("MenuScene", Application.loadedLevelName);
+		}
+
+		// A shot plays its camera effect: the clock holds and Pause waits until it ends.
+		[Fact]
+		public void CameraEffect_HoldsTheClockAndPause_UntilItEnds()
+		{
+			Play(2);
+			Aim();
+			string time = TextOf("Timer");
+			Hit("Theme2_Obs1");
+			Run(1.2f);
+			Tap("Pause");
+			Assert.Equal(time, TextOf("Timer"));
+			Assert.False(UIHandler.Instance._PauseUI.activeSelf);
+			Run(1.5f);
+			Assert.NotEqual(time, TextOf("Timer"));
+			Tap("Pause");
+			Assert.True(UIHandler.Instance._PauseUI.activeSelf);
+		}
+
 		[Fact]
 		public void AimAndShoot_SpendsArrows_CountsHits_AndBringsTheNextSet()
 		{
@@ -127,20 +166,22 @@ namespace Archery.Tests
 			Assert.Null(Host.Find("BowSlider"));
 			Aim();
 			Assert.NotNull(Host.Find("BowSlider"));
-			Assert.Equal("Set 1: Pot, PotSmall", TextOf("Map1"));
+			Assert.Equal("Set 1:", TextOf("Map1"));
+			Assert.True(Shown("Pot") && Shown("PotSmall"));
 			Hit("Pot");
 			Assert.Equal("1/4", TextOf("Targets"));
 			Assert.Equal("100", TextOf("Score"));
 			Assert.Equal("49", TextOf("Arrows"));
 			Assert.Equal(49, Stock);
 			Assert.Null(Host.Find("Pot"));
+			Assert.True(Shown("PotSmall"));
 			Assert.NotNull(Host.Find("PotEffect(Clone)"));
 			Hit("PotSmall");
 			Run(2.5f);
 			Assert.Null(Host.Find("BowSlider"));
 			Assert.Null(Host.Find("PotSmall"));
 			Aim();
-			Assert.Equal("Set 2: PotMed_1, PotMed_2", TextOf("Map2"));
+			Assert.True(Shown("PotMed_1") && Shown("PotMed_2"));
 			Hit("PotMed_1");
 			Hit("PotMed_2");
 			Assert.Equal("4/4", TextOf("Targets"));
@@ -210,7 +251,7 @@ namespace Archery.Tests
 			Assert.Null(Hit("PotLarge").transform.parent);
 			Hit("Target");
 			NextSet();
-			Assert.Null(Host.Find("Pot"));
+			Hit("Pot", false);
 			Hit("RevealTarget", false);
 			Hit("Pot");
 
