@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A zombie of the zombie world: it walks until an arrow kills it; a living zombie that reaches
+/// A zombie of the zombie world: it stands where the level put it until an arrow kills it; a living zombie that reaches
 /// the hero while not frozen fails the level.
 /// </summary>
 public class ZombieController : MonoBehaviour

@@ -15,10 +15,10 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider { }
 
-	// Move shifts the transform by the motion; nothing blocks it.
+	// Move shifts the transform by the motion; the ground it stands on stops a fall, as flat terrain would.
 	public class CharacterController : Collider
 	{
-		public void Move(Vector3 motion) => transform.position += motion;
+		public void Move(Vector3 motion) => transform.position += new Vector3(motion.x, System.Math.Max(motion.y, 0f), motion.z);
 	}
 
 	// Velocity is kept, never integrated.

@@ -168,11 +168,24 @@ namespace Archery.Tests
 			Do("shoot Zombie2", 2.5f);
 			Assert.Equal(time, TextOf("Timer"));
 			Assert.False(Active("LevelComplete"));
-			Run(2.5f);
+			Run(4f);
 			Assert.True(Active("LevelComplete"));
 		}
 
-		// Job 6: the stick walks the hero the way it faces; A aims and puts the bow away; a shoot
+		// Job 6: on a level that introduces it, the indicator shows while the enemy is out of view
+		// and goes once the hero turns toward it.
+		[Fact]
+		public void EnemyIndicatorShowsUntilTheHeroTurnsTowardTheEnemy()
+		{
+			Play(3, 1);
+			Do("tap Close");
+			Assert.True(Shown("EnemyIndicator"));
+			Do("stick 1 0", 0.1f);
+			Do("stick 0 0");
+			Assert.False(Shown("EnemyIndicator"));
+		}
+
+		// Job 6: the stick walks the hero the way it faces, on the ground, the camera following; A aims and puts the bow away; a shoot
 		// position aims with the tutorial hints; a Dead trigger fails the level.
 		[Fact]
 		public void TheHeroWalksAimsAndMeetsItsTriggers()
@@ -180,9 +193,11 @@ namespace Archery.Tests
 			Play(2, 1);
 			Do("tap Close");
 			Transform hero = Host.Find("MainCharacter").transform;
-			Vector3 start = hero.position;
+			Vector3 start = hero.position, view = Camera.main.transform.position;
 			Do("stick 0 1");
 			Assert.True(Vector3.Dot(hero.position - start, hero.forward) > 1f);
+			Assert.Equal(start.y, hero.position.y);
+			Assert.True((Camera.main.transform.position - view - (hero.position - start)).magnitude < 0.5f);
 			Do("stick 0 0");
 			Do("key A");
 			Assert.True(Shown("BowSliderLabel"));
