@@ -144,6 +144,8 @@ namespace ArcheryHost
 		static void Show()
 		{
 			Console.WriteLine("scene " + Application.loadedLevelName);
+			if (Camera.main != null)
+				Console.WriteLine("camera at " + Camera.main.transform.position + ", facing " + Camera.main.transform.forward);
 			foreach (Text t in Texts())
 				Console.WriteLine("text " + t.name + ": " + t.text.Replace("\n", " ").Trim());
 			foreach (Button b in Buttons())
@@ -155,7 +157,8 @@ namespace ArcheryHost
 			return Engine.Objects.FirstOrDefault(o => o.activeInHierarchy && o.name == name);
 		}
 
-		// The bow's release; the new arrow then hits the named object, if any.
+		// The bow's release; the new arrow then hits the named object with a collider, if any (the
+		// map's marks share their targets' names).
 		static void Shoot(string target)
 		{
 			Camera cam = Camera.main;
@@ -165,7 +168,7 @@ namespace ArcheryHost
 				Console.WriteLine("no bow here");
 				return;
 			}
-			GameObject hit = Find(target);
+			GameObject hit = Engine.Objects.FirstOrDefault(o => o.activeInHierarchy && o.name == target && o.GetComponent<Collider>());
 			if (target != "" && hit == null)
 			{
 				Console.WriteLine("no object " + target);

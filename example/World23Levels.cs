@@ -2,7 +2,8 @@
 // scene (Theme1 holds the odd levels, Theme2 the even ones; level n uses entry (n + 1) / 2).
 // A forest level is one target set per animal: the set holds a ShootPosition trigger and the animal
 // (parent > EnemyAI > Head, BodyCollider, LegCollider), and _ForestLevelData lists them all.
-// A zombie level is one set of zombies (ZombieController, collider tagged Target).
+// A zombie level is one set of zombies (ZombieController, collider tagged Target). Each level
+// object holds a MiniMapHandler.
 using System;
 using UnityEngine;
 
@@ -19,6 +20,9 @@ namespace ArcheryHost
 		public static void Fill(int world, int theme, InGameLevelsManager levels, Transform root)
 		{
 			levels._levelDatas = new LevelDatas[15];
+			// MiniMapHandler's mark at the screen's edge while the enemy is out of view (it finds the hero).
+			GameObject indicator = Kit.Text("EnemyIndicator", WorldScenes.UI._InGameUI.transform, "Enemy out of view").gameObject;
+			indicator.SetActive(false);
 			for (int i = 0; i < 15; i++)
 			{
 				int level = 2 * i + theme;
@@ -36,6 +40,15 @@ namespace ArcheryHost
 					d._iTargetInEachProbs[k] = world == 2 ? 1 : Zombies(2 + (level - 1) / 10, set);
 					d.TotalScore += 100 * d._iTargetInEachProbs[k];
 				}
+				// Each level's indicator follows its first animal or zombie; on the levels whose help
+				// pop-up introduces the indicator, that one starts out of view, to the right.
+				Transform first = d._allProps[0].transform.GetChild(1);
+				Transform enemy = world == 2 ? first.GetChild(0) : first;
+				if (world == 2 ? level == 12 : level == 1 || level == 3)
+					enemy.localPosition = new Vector3(30f, 0f, -10f);
+				MiniMapHandler map = Kit.Add<MiniMapHandler>(d._TargetLevelObject);
+				map.mg_Enemy = enemy.gameObject;
+				map.mg_EnemyIndicator = indicator;
 				levels._levelDatas[i] = d;
 			}
 		}

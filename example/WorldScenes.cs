@@ -81,6 +81,8 @@ namespace ArcheryHost
 			Kit.Add<Camera>(cam);
 			BulletCamera bow = Kit.Add<BulletCamera>(cam);
 			bow._ArrowPrefab = arrow;
+			bow._cameraEffect = CameraFollowEffects.Effect1;
+			bow.distance = 3.31f;
 			GameObject top = Kit.Obj("TopArrow");
 			top.tag = "TopArrow";
 			Kit.Add<UpArrowLocator>(top);
@@ -334,12 +336,17 @@ namespace ArcheryHost
 					d.TotalScore += 100 * n;
 				levels._levelDatas[i] = d;
 			}
-			// The map of the level being loaded: one marker per set, naming what to shoot.
+			// The map of the level being loaded: one marker per set, holding a mark named like each
+			// of its targets (a RevealTarget's Pot and a door's PotSmall come after it).
 			int level = StaticVariables._iCurrentLevelNo;
 			string[] marks = table[(level < 1 || level > 30 ? 1 : (level + 1) / 2) - 1].Split('|');
 			for (int k = 0; k < marks.Length; k++)
-				Kit.Text("Map" + (k + 1), Map.transform, "Set " + (k + 1) + ": " + marks[k].Replace("Pendulum", "SmallTrgt,LargeTrgt")
-					.Replace("RevealTarget", "RevealTarget,then Pot").Replace("OpenWheelDoor", "OpenWheelDoor,then PotSmall").Replace(",", ", "));
+			{
+				Transform marker = Kit.Text("Map" + (k + 1), Map.transform, "Set " + (k + 1) + ":").transform;
+				foreach (string mark in marks[k].Replace("Pendulum", "SmallTrgt,LargeTrgt").Replace("RevealTarget", "RevealTarget,Pot")
+					.Replace("OpenWheelDoor", "OpenWheelDoor,PotSmall").Split(','))
+					Kit.Text(mark, marker, mark);
+			}
 		}
 
 		// One target kind of TargetHitManager's world-1 switch, with what its reaction reaches for;

@@ -24,15 +24,19 @@ public class AncientMapHandler : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Hides the marker named like the object that was shot, if there is one.
+	/// Hides one shown mark named like the object that was shot, inside the markers, if there is one.
 	/// </summary>
 	public void CheckForDestroyedObjects(GameObject obj)
 	{
 		foreach (Transform _marker in transform)
 		{
-			if (_marker.name == obj.name)
+			foreach (Transform _mark in _marker)
 			{
-				_marker.gameObject.SetActive(false);
+				if (_mark.name == obj.name && _mark.gameObject.activeInHierarchy)
+				{
+					_mark.gameObject.SetActive(false);
+					return;
+				}
 			}
 		}
 	}
