@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A zombie of the zombie world: it stands where the level put it until an arrow kills it; a living zombie that reaches
-/// the hero while not frozen fails the level.
+/// A zombie of the zombie world: it stands where the level put it until an arrow kills it; a
+/// living zombie that reaches the hero while not frozen fails the level.
 /// </summary>
 public class ZombieController : MonoBehaviour
 {
