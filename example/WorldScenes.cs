@@ -77,7 +77,6 @@ namespace ArcheryHost
 
 			GameObject cam = Kit.Obj("Main Camera");
 			cam.tag = "MainCamera";
-			cam.transform.rotation = Quaternion.Euler(20f, 0f, 0f);   // looks down on the hero: the stick's forward
 			Kit.Add<Camera>(cam);
 			BulletCamera bow = Kit.Add<BulletCamera>(cam);
 			bow._ArrowPrefab = arrow;
