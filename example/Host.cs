@@ -91,6 +91,9 @@ namespace ArcheryHost
 					TCKJoystick.myScript.Value_X = Num(a, 1);
 					TCKJoystick.myScript.Value_Y = Num(a, 2);
 					break;
+				case "swipe":
+					Input.MoveFinger(new Vector2(Num(a, 1), Num(a, 2)));
+					break;
 				case "shoot":
 					Shoot(Arg(a, 1));
 					break;
@@ -102,7 +105,7 @@ namespace ArcheryHost
 						Engine.Trigger(x1, x2);
 					break;
 				default:
-					Console.WriteLine("commands: show, tap NAME, wait SECONDS, key NAME, stick X Y, shoot [TARGET], touch A B, quit");
+					Console.WriteLine("commands: show, tap NAME, wait SECONDS, key NAME, stick X Y, swipe DX DY, shoot [TARGET], touch A B, quit");
 					return true;
 			}
 			Engine.Step();
@@ -157,8 +160,8 @@ namespace ArcheryHost
 			return Engine.Objects.FirstOrDefault(o => o.activeInHierarchy && o.name == name);
 		}
 
-		// The bow's release; the new arrow then hits the named object with a collider, if any (the
-		// map's marks share their targets' names).
+		// The bow's release; the new arrow then lands on the named object with a collider, if any (the
+		// map's marks share their targets' names), and hits it.
 		static void Shoot(string target)
 		{
 			Camera cam = Camera.main;
@@ -181,7 +184,11 @@ namespace ArcheryHost
 			if (bow.lastArrow == arrow)
 				Console.WriteLine("no arrow was shot");
 			else
+			{
+				// Where its flight would end.
+				bow.lastArrow.transform.position = hit.transform.position;
 				Engine.Trigger(bow.lastArrow, hit);
+			}
 		}
 	}
 }

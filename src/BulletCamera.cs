@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The main camera: it follows the hero (Effect1) or holds the aiming view (Effect6), as the hero
-/// controller sets _cameraEffect; the bow's release shoots from it, and it follows the arrow with
-/// GameManager.currentCamEffectNo's effect while StaticVariables._bIsCameraEffects is set.
+/// controller sets _cameraEffect, and a swipe looks around while aiming; the bow's release shoots
+/// from it, and it follows the arrow with GameManager.currentCamEffectNo's effect while
+/// StaticVariables._bIsCameraEffects is set.
 /// </summary>
 public class BulletCamera : MonoBehaviour
 {
@@ -23,6 +24,8 @@ public class BulletCamera : MonoBehaviour
 		new Vector3(0f, 2f, -0.5f), new Vector3(0f, 0.3f, 1.5f), new Vector3(0.5f, 0.5f, 3f) };
 	int _iEffectNo;
 	float _fEffectTime;
+	// How far a swipe turns the aiming view, in degrees per pixel.
+	const float _fSwipeDegreesPerPixel = 0.1f;
 
 	// After the hero has moved: the shot's effect while it plays, else the walking or aiming view.
 	void LateUpdate()
@@ -49,6 +52,13 @@ public class BulletCamera : MonoBehaviour
 		}
 		else if (_cameraEffect == CameraFollowEffects.Effect6)
 		{
+			// A finger moving on the screen looks around: to the right turns right, upward turns up.
+			if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved)
+			{
+				rotationX += Input.GetTouch(0).deltaPosition.x * _fSwipeDegreesPerPixel;
+				rotationY -= Input.GetTouch(0).deltaPosition.y * _fSwipeDegreesPerPixel;
+				FinalRotWithLerp = new Vector3(rotationX, rotationY, 0);
+			}
 			// The eye point, as the hero controller set it; FinalRotWithLerp holds yaw, then pitch.
 			transform.position = _hero.position + new Vector3(0, 1.8f, 0);
 			Vector3 _aim = Quaternion.Euler(FinalRotWithLerp.y, FinalRotWithLerp.x, 0) * Vector3.forward;

@@ -10,29 +10,34 @@ using System.Text;
 namespace UnityEngine
 {
 	public enum KeyCode { A, Escape }
-	public enum TouchPhase { Began }
+	public enum TouchPhase { Began, Moved }
 	public enum SystemLanguage { Arabic, Chinese, Dutch, English, French, German, Italian, Japanese, Korean, Portuguese, Russian, Spanish }
 
 	public struct Touch
 	{
 		public int fingerId { get; }
 		public TouchPhase phase { get; }
+		public Vector2 deltaPosition { get; }
+		public Touch(TouchPhase phase, Vector2 deltaPosition) { fingerId = 0; this.phase = phase; this.deltaPosition = deltaPosition; }
 	}
 
 	public static class Input
 	{
 		static readonly HashSet<KeyCode> next = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
+		static Touch? nextTouch, touch;
 
-		// Host side: the key reads as pressed during the next frame only.
+		// Host side: the key reads as pressed, and the finger as moved by delta pixels, during the
+		// next frame only.
 		public static void PressKey(KeyCode key) => next.Add(key);
-		internal static void BeginFrame() { down.UnionWith(next); next.Clear(); }
-		internal static void EndFrame() => down.Clear();
-		internal static void Clear() { next.Clear(); down.Clear(); }
+		public static void MoveFinger(Vector2 delta) => nextTouch = new Touch(TouchPhase.Moved, delta);
+		internal static void BeginFrame() { down.UnionWith(next); next.Clear(); touch = nextTouch; nextTouch = null; }
+		internal static void EndFrame() { down.Clear(); touch = null; }
+		internal static void Clear() { next.Clear(); down.Clear(); nextTouch = touch = null; }
 
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 		public static bool GetMouseButtonDown(int button) => false;
-		public static int touchCount => 0;
-		public static Touch GetTouch(int index) => default;
+		public static int touchCount => touch.HasValue ? 1 : 0;
+		public static Touch GetTouch(int index) => touch.Value;
 	}
 
 	public static class Screen

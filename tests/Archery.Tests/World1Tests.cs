@@ -139,14 +139,17 @@ namespace Archery.Tests
 			Assert.Equal("MenuScene", Application.loadedLevelName);
 		}
 
-		// A shot plays its camera effect: the clock holds and Pause waits until it ends.
+		// A shot plays its camera effect beside the arrow where it hit: the clock holds and Pause waits
+		// until it ends.
 		[Fact]
 		public void CameraEffect_HoldsTheClockAndPause_UntilItEnds()
 		{
 			Play(2);
 			Aim();
 			string time = TextOf("Timer");
+			Vector3 at = Engine.Objects.First(o => o.name == "Theme2_Obs1" && o.GetComponent<Collider>()).transform.position;
 			Hit("Theme2_Obs1");
+			Assert.True((Camera.main.transform.position - at).magnitude < 3f);
 			Run(1.2f);
 			Tap("Pause");
 			Assert.Equal(time, TextOf("Timer"));

@@ -185,6 +185,25 @@ namespace Archery.Tests
 			Assert.False(Shown("EnemyIndicator"));
 		}
 
+		// A swipe looks around while aiming, right to the right and up upward, and does nothing while walking.
+		[Fact]
+		public void SwipeTurnsTheAimingViewOnly()
+		{
+			Play(3, 1);
+			Do("tap Close");
+			Vector3 view = Camera.main.transform.forward;
+			Do("swipe 600 0");
+			Assert.Equal(view, Camera.main.transform.forward);
+			Do("key A");
+			view = Camera.main.transform.forward;
+			Do("swipe 600 0");
+			Assert.True(Camera.main.transform.forward.x > view.x + 0.5f);
+			Assert.False(Shown("EnemyIndicator"));
+			view = Camera.main.transform.forward;
+			Do("swipe 0 200");
+			Assert.True(Camera.main.transform.forward.y > view.y + 0.2f);
+		}
+
 		// Job 6: the stick walks the hero the way it faces, on the ground, the camera following; A aims and puts the bow away; a shoot
 		// position aims with the tutorial hints; a Dead trigger fails the level.
 		[Fact]
@@ -351,7 +370,6 @@ namespace Archery.Tests
 			Assert.Equal(175, m.rewardForForestTheme);
 		}
 
-		// Rule: a forest level lists its animals, one target set each, so its target count matches.
 		// Rule: the freeze is paid by a stored charge, then by 100 coins, else the shop opens.
 		[Fact]
 		public void FreezeIsPaidByChargeThenCoins()
