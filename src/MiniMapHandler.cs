@@ -13,7 +13,7 @@ public class MiniMapHandler : MonoBehaviour {
 
 	void Start ()
 	{
-		v_centerPos = Vector2.zero;
+		v_centerPos = new Vector2 (Screen.width / 2f, Screen.height / 2f);
 
 		if (mg_Player == null)
 		{
@@ -44,7 +44,7 @@ public class MiniMapHandler : MonoBehaviour {
 		}
 
 		// calculate the angle of center and enemy
-		float angle = Mathf.Atan2 (screenPos.y - (v_centerPos.x), screenPos.x - (v_centerPos.x)) * Mathf.Rad2Deg;
+		float angle = Mathf.Atan2 (screenPos.y - (v_centerPos.y), screenPos.x - (v_centerPos.x)) * Mathf.Rad2Deg;
 		if (angle < 0) {
 			angle += 360;
 		}
@@ -52,9 +52,9 @@ public class MiniMapHandler : MonoBehaviour {
 		//calculate ratio
 		float ratio = 0;
 		if (Screen.width > Screen.height) {
-			ratio = Screen.width / Screen.height;
+			ratio = (float)Screen.width / Screen.height;
 		} else {
-			ratio = Screen.height / Screen.width;
+			ratio = (float)Screen.height / Screen.width;
 		}
 		float degree = 360 / (ratio + 1);
 

@@ -192,6 +192,9 @@ public class ThidPersonExampleController : MonoBehaviour {
         else
         {
             alreadyAim = false;
+            // A cancel before the switch or the zoom has ended stops them.
+            CancelInvoke("AfterGetBow");
+            iTween.Stop(gameObject);
 
             _selfAnim.SetBool("GetBow", false);
             _selfAnim.SetTrigger("RemoveBow");

@@ -12,6 +12,9 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) =>
 			Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, time = Time.time + time });
 
+		public void CancelInvoke(string methodName) =>
+			Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
+
 		// Runs the routine at once up to its first yield, then from frame to frame.
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{

@@ -180,6 +180,11 @@ namespace Archery.Tests
 			Play(3, 1);
 			Do("tap Close");
 			Assert.True(Shown("EnemyIndicator"));
+			// On the right edge, where the line from the screen's centre to the enemy meets it.
+			Vector3 mark = Host.Find("EnemyIndicator").transform.position;
+			Vector3 enemy = Camera.main.WorldToScreenPoint(Host.Find("Zombie1").transform.position);
+			Assert.Equal(1f, mark.x, 3);
+			Assert.Equal((enemy.y - 360f) / (enemy.x - 640f), (mark.y - 0.5f) * 720f / 640f, 3);
 			Do("stick 1 0", 0.1f);
 			Do("stick 0 0");
 			Assert.False(Shown("EnemyIndicator"));
@@ -222,6 +227,10 @@ namespace Archery.Tests
 			Assert.True(Shown("BowSliderLabel"));
 			Do("key A");
 			Assert.False(Shown("BowSliderLabel"));
+			Host.Execute("key A");
+			Do("key A", 2.5f);
+			Assert.False(StaticVariables._bISCharacterInFPS);
+			Assert.Equal(60f, Camera.main.fieldOfView);
 			Do("touch MainCharacter ShootPosition");
 			Assert.True(Shown("BowSliderLabel") && Active("Tuto3"));
 			Run(5f);
