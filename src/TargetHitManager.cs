@@ -27,8 +27,7 @@ public class TargetHitManager : MonoBehaviour
 
     void OnEnable()
     {
-        // The first enabled instance wins, and any disable clears the reference, even when the
-        // disabled instance is not the registered one.
+        // The first enabled instance wins, and only its disable clears the reference.
         if (staticscript_hitManager == null)
         {
             staticscript_hitManager = this;
@@ -36,7 +35,7 @@ public class TargetHitManager : MonoBehaviour
     }
     void OnDisable()
     {
-        if (staticscript_hitManager != null)
+        if (staticscript_hitManager == this)
         {
             staticscript_hitManager = null;
         }
@@ -119,11 +118,13 @@ public class TargetHitManager : MonoBehaviour
                     break;
                 case "StatueHalf":
                 case "HalfStatue":
+                    targetHitName.GetComponent<Collider>().enabled = false;
                     DustEffect();
                     AddForceToTarget();
                     CallGameManager();
                     break;
                 case "iTweenStatue":
+                    targetHitName.GetComponent<Collider>().enabled = false;
                     targetHitName.GetComponentInParent<SimpleTargetAnim>().StopItween();
                     FallAnimation();
                     CallGameManager();
@@ -138,11 +139,12 @@ public class TargetHitManager : MonoBehaviour
                     targetHitName.GetComponent<Collider>().enabled = false;
                     AnimationStop();
                     // mCol_target holds the kite's parent colliders, which RemoveColliderGroup
-                    // turns off 5 seconds later. A second kite hit within that window replaces the
-                    // array, so the first kite's colliders are never turned off.
+                    // turns off 5 seconds later. A second kite hit within that window turns the
+                    // first kite's colliders off at once, before the array is replaced.
                     if (mCol_target != null)
                     {
-                        mCol_target = null;
+                        CancelInvoke("RemoveColliderGroup");
+                        RemoveColliderGroup();
                     }
                     // GetComponents returns only the colliders on the parent itself, not on its
                     // children.
@@ -154,6 +156,7 @@ public class TargetHitManager : MonoBehaviour
                     CallGameManager();
                     break;
                 case "PotLarge":
+                    targetHitName.GetComponent<Collider>().enabled = false;
                     DustEffect();
                     AddForceToTarget();
                     CallGameManager();

@@ -1226,8 +1226,8 @@ public class UIHandler : MonoBehaviour
 		int _iTSCaster;
 		_iTSCaster = StaticVariables._iTotalTargetsInLevel;
 		// Timer bonus is two coins per second left on the clock, so 40 seconds remaining pays 80
-		// coins.
-		int _iTimerCaster = StaticVariables._iTotalTimeForLevelsinsec * 2;//multipling the generated time with 2
+		// coins; an untimed level (100000) pays none.
+		int _iTimerCaster = StaticVariables._iTotalTimeForLevelsinsec == 100000 ? 0 : StaticVariables._iTotalTimeForLevelsinsec * 2;//multipling the generated time with 2
 		// Target bonus is 25 coins per target in the level, so 6 targets pay 150 coins; world 2
 		// replaces this with the level manager's fixed reward.
 		int _iTargetsHitVal = _iTSCaster * 25;

@@ -201,6 +201,7 @@ namespace Archery.Tests
 			NextSet();
 			Assert.Equal(270f, Angle(full.transform.parent.localEulerAngles.x), 0);
 			GameObject half = Hit("StatueHalf");
+			Hit("StatueHalf", false);
 			Assert.Null(half.transform.parent);
 			Assert.NotNull(half.GetComponent<Rigidbody>());
 			NextSet();
@@ -252,6 +253,7 @@ namespace Archery.Tests
 			Play(11);
 			Aim();
 			Assert.Null(Hit("PotLarge").transform.parent);
+			Hit("PotLarge", false);
 			Hit("Target");
 			NextSet();
 			Hit("Pot", false);
@@ -297,6 +299,17 @@ namespace Archery.Tests
 			Assert.Contains(log, l => l.Contains("submit score 1500"));
 			Assert.Contains(log, l => l.Contains("saved game " + AchievementsHandler._savedGameName + " written"));
 			Assert.True(Shown("Next") && Shown("Retry") && Shown("Home"));
+		}
+
+		[Fact]
+		public void LevelComplete_AnUntimedLevelPaysNoTimerBonus()
+		{
+			Play(1, coins: 5);
+			StaticVariables._iTotalTimeForLevelsinsec = 100000;
+			WinLevel1();
+			Run(4f);
+			Assert.Equal(5 + 3 * 25, Coins);
+			Assert.Equal("0", TextOf("TimerBonus"));
 		}
 
 		[Theory]
