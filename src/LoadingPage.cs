@@ -16,9 +16,10 @@ public class LoadingPage : MonoBehaviour
 	{
 		eLanguages mLang = eLanguages.en;
 
-		// Enum.Parse throws if the saved string is missing or not an eLanguages name, so the en
-		// default above never applies.
-		mLang = (eLanguages)System.Enum.Parse (typeof(eLanguages), PlayerPrefs.GetString ("LanguageSelected"));
+		// With no language saved yet the en default above applies; Enum.Parse throws if the saved
+		// string is not an eLanguages name.
+		if (PlayerPrefs.HasKey ("LanguageSelected"))
+			mLang = (eLanguages)System.Enum.Parse (typeof(eLanguages), PlayerPrefs.GetString ("LanguageSelected"));
 	
 		LanguageHandler.Instance.ChangeLanguage (mLang);
 		_loading = string.Empty + LanguageHandler.Instance.getStringForKey (eLanguageKeys.loading);

@@ -262,6 +262,10 @@ namespace Archery.Tests
 			Assert.Equal("Chargement 0%", TextOf("LoadingText"));
 			Run(3f);
 			Assert.Equal("LevelSelection", Application.loadedLevelName);
+			// Before any language is saved, the loading page is in English.
+			PlayerPrefs.DeleteAll();
+			Engine.LoadScene("LoadingScene");
+			Assert.Equal("Loading 0%", TextOf("LoadingText"));
 		}
 	}
 }
