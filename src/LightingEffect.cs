@@ -12,10 +12,13 @@ public class LightingEffect : MonoBehaviour
 	private bool isOff = true;
 	public float _fLightingStartTimer = 3f;
 	private bool isCheckTimer = false;
+	private float _fLightingGap, _fOnTime;
 	// Use this for initialization
 	void Awake ()
 	{
 		_light = GetComponent <Light>();
+		_fLightingGap = _fLightingDelay;
+		_fOnTime = _fOffDelay;
 	}
 	
 	// Update is called once per frame
@@ -35,9 +38,8 @@ public class LightingEffect : MonoBehaviour
 						return;
 					}
 
-					// Gaps after the first use .5 seconds, not the inspector value of
-					// _fLightingDelay.
-					_fLightingDelay = .5f;
+					// Every gap waits the inspector value of _fLightingDelay.
+					_fLightingDelay = _fLightingGap;
 					isCheckTimer = false;
 					_light.enabled = true;
 					isOff = false;
@@ -45,7 +47,7 @@ public class LightingEffect : MonoBehaviour
 					_fOffDelay -= Time.deltaTime;
 
 					if (_fOffDelay <= 0) {
-						_fOffDelay = .1f;
+						_fOffDelay = _fOnTime;
 						isOff = true;
 						_light.enabled = false; 
 						isCheckTimer = true;
