@@ -74,7 +74,7 @@ public class DailyBonusUIHandler : MonoBehaviour
         {
             _TodayButton[dailyBonusCount].enabled = true;
             _TodayButton[dailyBonusCount].transform.GetChild(0).gameObject.SetActive(true);
-            _TodayButton[dailyBonusCount].transform.GetChild(0).gameObject.GetComponent<Text>().text = "" + LanguageHandler.Instance.getStringForKey(eLanguageKeys.claim);
+            _TodayButton[dailyBonusCount].transform.GetChild(0).gameObject.GetComponent<Text>().text = "" + LanguageHandler.Instance.getStringForKey(eLanguageKeys.claimafter);
         }
         else
         {

@@ -48,7 +48,7 @@ public class InstructionHandler : MonoBehaviour {
 			_HandImg1.enabled = true;
 			if(_HandImg1.GetComponent <iTween>())
 				DestroyImmediate(_HandImg1.GetComponent <iTween>());
-			iTween.MoveTo(_HandImg1.gameObject,iTween.Hash("y",_HandImg.gameObject.transform.localPosition.y - 150f, "time",1f,"islocal",true,"looptype",iTween.LoopType.loop,"easetype",iTween.EaseType.easeInOutQuart));
+			iTween.MoveTo(_HandImg1.gameObject,iTween.Hash("y",_HandImg1.gameObject.transform.localPosition.y - 150f, "time",1f,"islocal",true,"looptype",iTween.LoopType.loop,"easetype",iTween.EaseType.easeInOutQuart));
 			insts = "" + LanguageHandler.Instance.getStringForKey(eLanguageKeys.ins3);
 			_AlphaImg.enabled = true;
 			break;

@@ -10,6 +10,11 @@ public class LanguageHandler : MonoBehaviour {
 	{
 		if (Instance == null)
 			Instance = this;
+		else
+		{
+			Destroy(gameObject);
+			return;
+		}
 
 		CheckDeviceLanguage();
 		DontDestroyOnLoad(this.gameObject);

@@ -17,8 +17,8 @@ public class MenuPopUpEffects : MonoBehaviour
 	{
 		if( isMenuAnimation)
 		{
-			// Exit shrinks the title to zero, so its scale is restored here first.
-			m_Title.transform.localScale = Vector3.one * 1f;
+			// The title starts from zero so the scale-up tween below pops it in.
+			m_Title.transform.localScale = Vector3.zero;
 			m_Title.SetActive( false);
 			for (int i = 0 ; i < PopUpObjects.Length ; i ++)
 			{

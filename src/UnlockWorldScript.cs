@@ -22,6 +22,11 @@ public class UnlockWorldScript : MonoBehaviour {
 			_UnlockUsingStarsButton.GetComponent<Button> ().interactable = false;
 			_UnlockUsingStarsButton.GetComponent<Button> ().enabled = false;
             _UnlockUsingStarsButton.color = new Color(1f,1f,1f,0.5f);
+        } else {
+            _UnlockUsingStarsButton.raycastTarget = true;
+			_UnlockUsingStarsButton.GetComponent<Button> ().interactable = true;
+			_UnlockUsingStarsButton.GetComponent<Button> ().enabled = true;
+            _UnlockUsingStarsButton.color = new Color(1f,1f,1f,1f);
         }
     }
 }

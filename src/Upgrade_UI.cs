@@ -39,7 +39,8 @@ public class Upgrade_UI : MonoBehaviour
     }
     public void UpgradePage_Out()
     {
-        // All parts shrink together with no delay.
+        // All parts shrink together with no delay; a first tab still pending does not open.
+        CancelInvoke("OnPages");
         iTween.ScaleTo(TtlBar, iTween.Hash("y", 0, "time", 0.25f, "delay", 0f, "islocal", true, "easetype", iTween.EaseType.easeOutBounce));
         iTween.ScaleTo(PanelUpgrade, iTween.Hash("y", 0, "time", 0.25f, "delay", 0f, "islocal", true, "easetype", iTween.EaseType.easeOutBounce));
         iTween.ScaleTo(Btn_Back, iTween.Hash("y", 0, "time", 0.25f, "delay", 0f, "islocal", true, "easetype", iTween.EaseType.easeOutBounce));
