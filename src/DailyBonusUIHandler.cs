@@ -137,7 +137,7 @@ public class DailyBonusUIHandler : MonoBehaviour
         }
         PlayerPrefs.SetInt(StaticVariables._sTotalCoins, coins);
         PlayerPrefs.SetInt(StaticVariables._sTotalArrows, arrow);
-        // Update and setDataBasedOnSelected read this flag to hide the countdown.
+        // Update reads this flag to hide the countdown, setDataBasedOnSelected to label the day.
         PlayerPrefs.SetInt(DailyBonusScript._dailyBonusClaimed, 1);
 
 
