@@ -14,9 +14,9 @@ public class MenuTitleEffects : MonoBehaviour {
 
 	void Start () {
 	
-		// The title slides in from above the screen to where the scene places it.
-		_titleOriginalPos = _Title.transform.localPosition;
-		_titleStartPos = _titleOriginalPos + new Vector3(0f, 1500f, 0f);
+        // The title slides in from above the screen to where the scene places it.
+        _titleOriginalPos = _Title.transform.localPosition;
+        _titleStartPos = _titleOriginalPos + new Vector3(0f, 1500f, 0f);
     }
 
     void OnEnable() {
