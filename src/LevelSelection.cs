@@ -672,8 +672,7 @@ public class LevelSelection : MonoBehaviour
             PlayerPrefs.SetInt(StaticVariables._sSelectedArrow, 1);
         }
         StaticVariables._iSelectedWorld = selected;
-        int worldLockKey = System.Convert.ToInt32(StaticVariables._iSelectedWorld);
-        if (worldLockKey > PlayerPrefs.GetInt(StaticVariables._sUnlockedWorldCount))
+        if (StaticVariables._iSelectedWorld > PlayerPrefs.GetInt(StaticVariables._sUnlockedWorldCount))
         {
             StaticVariables.mMenuState = e_MENU_STATE.Null;
             if (selected == 2)
@@ -1205,7 +1204,7 @@ public class LevelSelection : MonoBehaviour
         string bowUnlockKey = StaticVariables._sTotalUnlockedBowPerWorld + StaticVariables._iSelectedWorld;
         int bowUnlockVal = PlayerPrefs.GetInt(bowUnlockKey);
         int val = 5;
-        bool isbuyStateVisible = false;
+        bool isPurchased = false;
         while (val != selectedBow && val >= 0)
         {
             val--;
@@ -1239,7 +1238,7 @@ public class LevelSelection : MonoBehaviour
         string bowUnlockKey = StaticVariables._sTotalUnlockedBowPerWorld + StaticVariables._iSelectedWorld;
         int bowUnlockVal = PlayerPrefs.GetInt(bowUnlockKey);
         int val = 5;
-        bool isbuyStateVisible = false;
+        bool isPurchased = false;
         while (val != selectedBow && val >= 0)
         {
             val--;
@@ -1273,7 +1272,7 @@ public class LevelSelection : MonoBehaviour
         string bowUnlockKey = StaticVariables._sTotalUnlockedBowPerWorld + StaticVariables._iSelectedWorld;
         int bowUnlockVal = PlayerPrefs.GetInt(bowUnlockKey);
         int val = 5;
-        bool isbuyStateVisible = false;
+        bool isPurchased = false;
         while (val != selectedBow && val >= 0)
         {
             val--;
@@ -1306,7 +1305,7 @@ public class LevelSelection : MonoBehaviour
         string bowUnlockKey = StaticVariables._sTotalUnlockedBowPerWorld + StaticVariables._iSelectedWorld;
         int bowUnlockVal = PlayerPrefs.GetInt(bowUnlockKey);
         int val = 0;
-        bool isbuyStateVisible = false;
+        bool isPurchased = false;
         while (bowUnlockVal > 0)
         {
             val++;
@@ -1314,10 +1313,10 @@ public class LevelSelection : MonoBehaviour
             bowUnlockVal = bowUnlockVal / 10;
             if (intVal == 1 && (5 - val) == selectedBow)
             {
-                isbuyStateVisible = true;
+                isPurchased = true;
             }
         }
-        if (isbuyStateVisible)
+        if (isPurchased)
         {
             previouslySeelctedBow = selectedBow;
             EnablePlayButton();
@@ -1419,7 +1418,7 @@ public class LevelSelection : MonoBehaviour
         string arrowUnlockKey = StaticVariables._sTotalUnlockedArrowPerWorld + StaticVariables._iSelectedWorld;
         int arrowUnlockVal = PlayerPrefs.GetInt(arrowUnlockKey);
         int val = 5;
-        bool isbuyStateVisible = false;
+        bool isPurchased = false;
         while (val != selectedArrow && val >= 0)
         {
             val--;
@@ -1452,7 +1451,7 @@ public class LevelSelection : MonoBehaviour
         string arrowUnlockKey = StaticVariables._sTotalUnlockedArrowPerWorld + StaticVariables._iSelectedWorld;
         int arrowUnlockVal = PlayerPrefs.GetInt(arrowUnlockKey);
         int val = 0;
-        bool isbuyStateVisible = false;
+        bool isPurchased = false;
         while (arrowUnlockVal > 0)
         {
             val++;
@@ -1460,10 +1459,10 @@ public class LevelSelection : MonoBehaviour
             arrowUnlockVal = arrowUnlockVal / 10;
             if (intVal == 1 && (5 - val) == selectedArrow)
             {
-                isbuyStateVisible = true;
+                isPurchased = true;
             }
         }
-        if (isbuyStateVisible)
+        if (isPurchased)
         {
             previouslySelectedArrow = selectedArrow;
             EnablePlayButton();
@@ -1532,7 +1531,7 @@ public class LevelSelection : MonoBehaviour
         string arrowUnlockKey = StaticVariables._sTotalUnlockedArrowPerWorld + StaticVariables._iSelectedWorld;
         int arrowUnlockVal = PlayerPrefs.GetInt(arrowUnlockKey);
         int val = 0;
-        bool isbuyStateVisible = false;
+        bool isPurchased = false;
         while (arrowUnlockVal > 0)
         {
             val++;
@@ -1540,11 +1539,11 @@ public class LevelSelection : MonoBehaviour
             arrowUnlockVal = arrowUnlockVal / 10;
             if (intVal == 1 && (5 - val) == selectedArrow)
             {
-                isbuyStateVisible = true;
+                isPurchased = true;
             }
         }
 
-        return isbuyStateVisible;
+        return isPurchased;
     }
 
     bool CheckForSelectedBowPurchased()
@@ -1554,7 +1553,7 @@ public class LevelSelection : MonoBehaviour
         string bowUnlockKey = StaticVariables._sTotalUnlockedBowPerWorld + StaticVariables._iSelectedWorld;
         int bowUnlockVal = PlayerPrefs.GetInt(bowUnlockKey);
         int val = 0;
-        bool isbuyStateVisible = false;
+        bool isPurchased = false;
         while (bowUnlockVal > 0)
         {
             val++;
@@ -1562,11 +1561,11 @@ public class LevelSelection : MonoBehaviour
             bowUnlockVal = bowUnlockVal / 10;
             if (intVal == 1 && (5 - val) == selectedBow)
             {
-                isbuyStateVisible = true;
+                isPurchased = true;
             }
         }
 
-        return isbuyStateVisible;
+        return isPurchased;
     }
 
 
@@ -1647,13 +1646,13 @@ public class LevelSelection : MonoBehaviour
     }
     void CheckForArrowNextPrevButtonVisibility()
     {
-        int selectedBow = PlayerPrefs.GetInt(StaticVariables._sSelectedArrow);
-        if (selectedBow == 1)
+        int selectedArrow = PlayerPrefs.GetInt(StaticVariables._sSelectedArrow);
+        if (selectedArrow == 1)
         {
             _NextArrowBtn.SetActive(true);
             _PrevArrowBtn.SetActive(false);
         }
-        else if (selectedBow == 4)
+        else if (selectedArrow == 4)
         {
             _PrevArrowBtn.SetActive(true);
             _NextArrowBtn.SetActive(false);
