@@ -77,17 +77,16 @@ public class InGameLevelsManager : MonoBehaviour
     private int _iLionAttack        = 0;
 
     /// <summary>
-    /// Despite the names, these flags are set when any entry of that animal is Idle, and they
-    /// select the idle wording.
+    /// These flags are set when any entry of that animal is Idle, and they select the idle wording.
     /// </summary>
-    private bool _bGoatAttack      = false;
-    private bool _bSheepAttack      = false;
-    private bool _bPolarBaerAttack  = false;
-    private bool _bZebraAttack      = false;
-    private bool _bDeerAttack       = false;
-    private bool _bWolfAttack       = false;
-    private bool _bElephantAttack   = false;
-    private bool _bLionAttack       = false;
+    private bool _bGoatIdle      = false;
+    private bool _bSheepIdle      = false;
+    private bool _bPolarBaerIdle  = false;
+    private bool _bZebraIdle      = false;
+    private bool _bDeerIdle       = false;
+    private bool _bWolfIdle       = false;
+    private bool _bElephantIdle   = false;
+    private bool _bLionIdle       = false;
 
     public Material[] _MaterialsToChangeColor;
     public Color[] _VaroiusColors;
@@ -124,7 +123,7 @@ public class InGameLevelsManager : MonoBehaviour
 		
 	    // Only numbers above 30 and zero are normalized here. Anything above 30 wraps back to
 	    // level 1.
-	    if(StaticVariables._iCurrentLevelNo > 30)
+	    if(StaticVariables._iCurrentLevelNo > StaticVariables._iTotalLevels)
             StaticVariables._iCurrentLevelNo = 1;
 
 	    // This must run before getLevelVal, because level 0 would give result 0 and read entry -1.
@@ -347,14 +346,14 @@ public class InGameLevelsManager : MonoBehaviour
 		= _iLionNormal
 		= 0;
 
-		_bGoatAttack 
-		= _bElephantAttack
-		= _bDeerAttack
-		= _bLionAttack
-		= _bPolarBaerAttack
-		= _bSheepAttack
-		= _bWolfAttack
-		= _bZebraAttack
+		_bGoatIdle 
+		= _bElephantIdle
+		= _bDeerIdle
+		= _bLionIdle
+		= _bPolarBaerIdle
+		= _bSheepIdle
+		= _bWolfIdle
+		= _bZebraIdle
 		= false;
 
         _MissionString = string.Empty;
@@ -388,7 +387,7 @@ public class InGameLevelsManager : MonoBehaviour
 
                     if (mAnimalsLevelData.mCharatcer == eCHARACTER_PROPERTY.Idle)
                     {
-                        _bGoatAttack = true;
+                        _bGoatIdle = true;
                     }
                     break;
 
@@ -410,7 +409,7 @@ public class InGameLevelsManager : MonoBehaviour
 
                     if (mAnimalsLevelData.mCharatcer == eCHARACTER_PROPERTY.Idle)
                     {
-                        _bSheepAttack = true;
+                        _bSheepIdle = true;
                     }
                     break;
 
@@ -433,7 +432,7 @@ public class InGameLevelsManager : MonoBehaviour
 
                     if (mAnimalsLevelData.mCharatcer == eCHARACTER_PROPERTY.Idle)
                     {
-                        _bDeerAttack = true;
+                        _bDeerIdle = true;
                     }
                     break;
 
@@ -454,7 +453,7 @@ public class InGameLevelsManager : MonoBehaviour
 
                     if (mAnimalsLevelData.mCharatcer == eCHARACTER_PROPERTY.Idle)
                     {
-                        _bZebraAttack = true;
+                        _bZebraIdle = true;
                     }
                     break;
 
@@ -477,7 +476,7 @@ public class InGameLevelsManager : MonoBehaviour
 
                     if (mAnimalsLevelData.mCharatcer == eCHARACTER_PROPERTY.Idle)
                     {
-                        _bPolarBaerAttack = true;
+                        _bPolarBaerIdle = true;
                     }
                     break;
 
@@ -498,7 +497,7 @@ public class InGameLevelsManager : MonoBehaviour
 
                     if (mAnimalsLevelData.mCharatcer == eCHARACTER_PROPERTY.Idle)
                     {
-                        _bElephantAttack = true;
+                        _bElephantIdle = true;
                     }
 
                     break;
@@ -521,7 +520,7 @@ public class InGameLevelsManager : MonoBehaviour
 
                     if (mAnimalsLevelData.mCharatcer == eCHARACTER_PROPERTY.Idle)
                     {
-                        _bWolfAttack = true;
+                        _bWolfIdle = true;
                     }
                     break;
 
@@ -542,7 +541,7 @@ public class InGameLevelsManager : MonoBehaviour
 
                     if (mAnimalsLevelData.mCharatcer == eCHARACTER_PROPERTY.Idle)
                     {
-                        _bLionAttack = true;
+                        _bLionIdle = true;
                     }
                     break;
             }
@@ -570,7 +569,7 @@ public class InGameLevelsManager : MonoBehaviour
 
 			if (_iGoatAttack == 0) // no attack
 			{
-				if (_bGoatAttack) // goat idle
+				if (_bGoatIdle) // goat idle
 				{
 					_stringToLocalize = LanguageHandler.Instance.getStringForKey (eLanguageKeys.idlehead);
 
@@ -615,7 +614,7 @@ public class InGameLevelsManager : MonoBehaviour
 
 			if (_iGoatAttack == 0) // no attack
 			{
-				if (_bGoatAttack) // goat idle
+				if (_bGoatIdle) // goat idle
 				{
 					_stringToLocalize = LanguageHandler.Instance.getStringForKey (eLanguageKeys.idle);
 
@@ -656,7 +655,7 @@ public class InGameLevelsManager : MonoBehaviour
 
 			if (_iSheepAttack == 0) // no attack
 			{
-				if (_bSheepAttack) // sheep idle
+				if (_bSheepIdle) // sheep idle
 				{
 					_stringToLocalize = LanguageHandler.Instance.getStringForKey (eLanguageKeys.idlehead);
 
@@ -696,7 +695,7 @@ public class InGameLevelsManager : MonoBehaviour
 
 			if (_iSheepAttack == 0) // no attack
 			{
-				if (_bSheepAttack) // sheep idle
+				if (_bSheepIdle) // sheep idle
 				{
 					_stringToLocalize = LanguageHandler.Instance.getStringForKey (eLanguageKeys.idle);
 
@@ -736,7 +735,7 @@ public class InGameLevelsManager : MonoBehaviour
 
 			if (_iDeerAttack == 0) // no attack
 			{
-				if (_bDeerAttack) // deer idle
+				if (_bDeerIdle) // deer idle
 				{
 					_stringToLocalize = LanguageHandler.Instance.getStringForKey (eLanguageKeys.idlehead);
 
@@ -776,7 +775,7 @@ public class InGameLevelsManager : MonoBehaviour
 
 			if (_iDeerAttack == 0) // no attack
 			{
-				if (_bDeerAttack) // deer idle
+				if (_bDeerIdle) // deer idle
 				{
 					_stringToLocalize = LanguageHandler.Instance.getStringForKey (eLanguageKeys.idle);
 
@@ -816,7 +815,7 @@ public class InGameLevelsManager : MonoBehaviour
 
 			if (_iZebraAttack == 0) // no attack
 			{
-				if (_bZebraAttack) // zebra idle
+				if (_bZebraIdle) // zebra idle
 				{
 					_stringToLocalize = LanguageHandler.Instance.getStringForKey (eLanguageKeys.idlehead);
 
@@ -856,7 +855,7 @@ public class InGameLevelsManager : MonoBehaviour
 
 			if (_iZebraAttack == 0) // no attack
 			{
-				if (_bZebraAttack) // zebra idle
+				if (_bZebraIdle) // zebra idle
 				{
 					_stringToLocalize = LanguageHandler.Instance.getStringForKey (eLanguageKeys.idle);
 
@@ -896,7 +895,7 @@ public class InGameLevelsManager : MonoBehaviour
 
 			if (_iElephantAttack == 0) // no attack
 			{
-				if (_bElephantAttack) // elephant idle
+				if (_bElephantIdle) // elephant idle
 				{
 					_stringToLocalize = LanguageHandler.Instance.getStringForKey (eLanguageKeys.idlehead);
 
@@ -937,7 +936,7 @@ public class InGameLevelsManager : MonoBehaviour
 			
 			if (_iElephantAttack == 0) // no attack
 			{
-				if (_bElephantAttack) // elephant idle
+				if (_bElephantIdle) // elephant idle
 				{
 					_stringToLocalize = LanguageHandler.Instance.getStringForKey (eLanguageKeys.idle);
 
@@ -977,7 +976,7 @@ public class InGameLevelsManager : MonoBehaviour
 
 			if (_iWolfAttack == 0) // no attack
 			{
-				if (_bWolfAttack) // wolf idle
+				if (_bWolfIdle) // wolf idle
 				{
 					_stringToLocalize = LanguageHandler.Instance.getStringForKey (eLanguageKeys.idlehead);
 
@@ -1017,7 +1016,7 @@ public class InGameLevelsManager : MonoBehaviour
 
 			if (_iWolfAttack == 0) // no attack
 			{
-				if (_bWolfAttack) // wolf idle
+				if (_bWolfIdle) // wolf idle
 				{
 					_stringToLocalize = LanguageHandler.Instance.getStringForKey (eLanguageKeys.idle);
 
@@ -1057,7 +1056,7 @@ public class InGameLevelsManager : MonoBehaviour
 
 			if (_iLionAttack == 0) // no attack
 			{
-				if (_bLionAttack) // lion idle
+				if (_bLionIdle) // lion idle
 				{
 					_stringToLocalize = LanguageHandler.Instance.getStringForKey (eLanguageKeys.idlehead);
 
@@ -1097,7 +1096,7 @@ public class InGameLevelsManager : MonoBehaviour
 
 			if (_iLionAttack == 0) // no attack
 			{
-				if (_bLionAttack) // lion idle
+				if (_bLionIdle) // lion idle
 				{
 					_stringToLocalize = LanguageHandler.Instance.getStringForKey (eLanguageKeys.idle);
 
@@ -1137,7 +1136,7 @@ public class InGameLevelsManager : MonoBehaviour
 
 			if (_iPolarBaerAttack == 0) // no attack
 			{
-				if (_bPolarBaerAttack) // polarbear idle
+				if (_bPolarBaerIdle) // polarbear idle
 				{
 					_stringToLocalize = LanguageHandler.Instance.getStringForKey (eLanguageKeys.idlehead);
 
@@ -1178,7 +1177,7 @@ public class InGameLevelsManager : MonoBehaviour
 
 			if (_iPolarBaerAttack == 0) // no attack
 			{
-				if (_bPolarBaerAttack) // polarbear idle
+				if (_bPolarBaerIdle) // polarbear idle
 				{
 					_stringToLocalize = LanguageHandler.Instance.getStringForKey (eLanguageKeys.idle);
 
