@@ -474,8 +474,8 @@ public class UIHandler : MonoBehaviour
 			return;
 		}
 
-		// The state is set to None before each delayed action, so a second tap during the 0.35
-		// second delay matches no case and is ignored.
+		// The state is set to None before each delayed action but the complete screen's Share, so
+		// a second tap during the 0.35 second delay matches no case and is ignored.
 		switch(StaticVariables.mGameState)
 		{
 		case e_GAME_UI_STATE.InGame:
@@ -830,9 +830,9 @@ public class UIHandler : MonoBehaviour
 	void ConditionCheckInLevelFail()
 	{
 		StaticVariables._LevelFailedCount ++;
-		// Every fourth failure adds the unlock-levels offer after the ad, and every sixth failure
-		// that is not a fourth adds the unlock-arrows offer, as long as that unlock is still
-		// unbought. Other failures show only the ad.
+		// Every fourth failure adds the unlock-levels offer after the ad while that unlock is
+		// unbought; failing that, every sixth failure adds the unlock-arrows offer while that
+		// unlock is unbought and the level is not the world's last. Other failures show only the ad.
 		if(StaticVariables._LevelFailedCount % 4 == 0 && PlayerPrefs.GetInt(StaticVariables.b_IsAllLevelsUnlocked) == 0)
 		{
 			Invoke ("ShowAdsAfterLF" ,0.25f);
@@ -872,10 +872,10 @@ public class UIHandler : MonoBehaviour
 			UnlockAllLevels();
 			break;
 		case eBUTTON_CALL_STATE.UnlockAllBows:
-			UnlockAllBows();
+			UnlockAllArrows();
 			break;
 		case eBUTTON_CALL_STATE.UnlockAllArrows:
-			UnlockAllBows();
+			UnlockAllArrows();
 			break;
 		}
 	}
@@ -891,9 +891,10 @@ public class UIHandler : MonoBehaviour
 	}
 
 	/// <summary>
-	/// All three unlock purchases write this one value to the arrow unlock key of each world.
+	/// The bows and the arrows unlock purchases both write this one value to the arrow unlock key
+	/// of each world.
 	/// </summary>
-	void UnlockAllBows()
+	void UnlockAllArrows()
 	{
 		for(int i = 1; i <= StaticVariables._iTotalWorlds; i++)
 		{
@@ -1223,26 +1224,26 @@ public class UIHandler : MonoBehaviour
 	
 	void setValuesAfterLevelComplete()
 	{
-		int _iTSCaster;
-		_iTSCaster = StaticVariables._iTotalTargetsInLevel;
+		int _iTotalTargets;
+		_iTotalTargets = StaticVariables._iTotalTargetsInLevel;
 		// Timer bonus is two coins per second left on the clock, so 40 seconds remaining pays 80
 		// coins; an untimed level (100000) pays none.
-		int _iTimerCaster = StaticVariables._iTotalTimeForLevelsinsec == 100000 ? 0 : StaticVariables._iTotalTimeForLevelsinsec * 2;//multipling the generated time with 2
+		int _iTimerBonus = StaticVariables._iTotalTimeForLevelsinsec == 100000 ? 0 : StaticVariables._iTotalTimeForLevelsinsec * 2;//multipling the generated time with 2
 		// Target bonus is 25 coins per target in the level, so 6 targets pay 150 coins; world 2
 		// replaces this with the level manager's fixed reward.
-		int _iTargetsHitVal = _iTSCaster * 25;
+		int _iTargetBonus = _iTotalTargets * 25;
 		//forest
 		if (StaticVariables._iSelectedWorld == 2) {
-			_iTargetsHitVal = InGameLevelsManager.Instance.rewardForForestTheme;
+			_iTargetBonus = InGameLevelsManager.Instance.rewardForForestTheme;
 		}
-		int _cTotal = _iTargetsHitVal + _iTimerCaster;
+		int _cTotal = _iTargetBonus + _iTimerBonus;
 		//Updating Current Coins
 		int tempCoin = PlayerPrefs.GetInt (StaticVariables._sTotalCoins) + (_cTotal);
 		PlayerPrefs.SetInt (StaticVariables._sTotalCoins, tempCoin);
 		//end
 
 		//Updating Arrow Count
-		int tempArrow = PlayerPrefs.GetInt (StaticVariables._sTotalArrows) + _iTSCaster;
+		int tempArrow = PlayerPrefs.GetInt (StaticVariables._sTotalArrows) + _iTotalTargets;
 		// Arrows are awarded only while the free-arrow time flag is 0; the arrow tween below
 		// follows the same check, so the shown count matches what is saved.
 		if (PlayerPrefs.GetInt (StaticVariables._ArrowFreeTimeAva) == 0) 
@@ -1254,10 +1255,10 @@ public class UIHandler : MonoBehaviour
 		// gives 3, up to one and a half times as many gives 2, and anything more gives 1. With 6
 		// targets, 6 arrows earn 3 stars, 7 to 9 earn 2, and 10 earn 1.
 		int star = 1;
-		if (StaticVariables._iArrowUsedInLevel == _iTSCaster) {
+		if (StaticVariables._iArrowUsedInLevel == _iTotalTargets) {
 			star = 3;
 		}
-		else if (StaticVariables._iArrowUsedInLevel <= _iTSCaster * 1.5f) {
+		else if (StaticVariables._iArrowUsedInLevel <= _iTotalTargets * 1.5f) {
 			star = 2;
 		}
 
@@ -1271,15 +1272,15 @@ public class UIHandler : MonoBehaviour
 		// The delays of 0.8, 1.0, 1.2 and 1.35 seconds make the bonus counters roll up one after
 		// another rather than all at once.
 		iTween.ValueTo (this.gameObject, iTween.Hash (
-			"from", 0, "to",_iTimerCaster, "onupdate", "incrementTimerBonus", "onupdatetarget", this.gameObject , "time", 0.25f, "delay",0.8));
+			"from", 0, "to",_iTimerBonus, "onupdate", "incrementTimerBonus", "onupdatetarget", this.gameObject , "time", 0.25f, "delay",0.8));
 		iTween.ValueTo (this.gameObject, iTween.Hash (
-			"from", 0, "to", _iTargetsHitVal , "onupdate", "incrementTargetBonus", "onupdatetarget", this.gameObject , "time", 0.25f, "delay",1.0f));
+			"from", 0, "to", _iTargetBonus , "onupdate", "incrementTargetBonus", "onupdatetarget", this.gameObject , "time", 0.25f, "delay",1.0f));
 		iTween.ValueTo (this.gameObject, iTween.Hash (
 			"from", 0, "to", _cTotal , "onupdate", "incrementTotalBonus", "onupdatetarget", this.gameObject , "time", 0.25f, "delay",1.2f));
 		if (PlayerPrefs.GetInt (StaticVariables._ArrowFreeTimeAva) == 0) 
 		{
 			iTween.ValueTo (this.gameObject, iTween.Hash (
-				"from", 0, "to", _iTSCaster, "onupdate", "incrementArrowCount", "onupdatetarget", this.gameObject , "time", 0.25f, "delay",1.35f));
+				"from", 0, "to", _iTotalTargets, "onupdate", "incrementArrowCount", "onupdatetarget", this.gameObject , "time", 0.25f, "delay",1.35f));
 		}
 
 		UpdateTotalStarsCount ();
@@ -1377,15 +1378,15 @@ public class UIHandler : MonoBehaviour
 	{
 		// The stored index steps through facts 0 to 4 and goes back to 0 after 4, so each pause
 		// shows the next fact. The array text above is then replaced with the localized fact.
-		int _sRandomValue = PlayerPrefs.GetInt("Pause_ArcheryStats") + 1;
-		if(_sRandomValue >= 5) {
-			_sRandomValue = 0;
+		int _iShownIndex = PlayerPrefs.GetInt("Pause_ArcheryStats") + 1;
+		if(_iShownIndex >= 5) {
+			_iShownIndex = 0;
 		}
-		PlayerPrefs.SetInt("Pause_ArcheryStats" , _sRandomValue);
-		_FactText.text = _facts [_sRandomValue];
+		PlayerPrefs.SetInt("Pause_ArcheryStats" , _iShownIndex);
+		_FactText.text = _facts [_iShownIndex];
 
 		//Versioning Start
-		switch(_sRandomValue) {
+		switch(_iShownIndex) {
 		case 0:
 			_FactText.text = string.Empty + LanguageHandler.Instance.getStringForKey (eLanguageKeys.fact1);
 			break;
@@ -1405,19 +1406,19 @@ public class UIHandler : MonoBehaviour
 		_FactTitle.text = string.Empty + LanguageHandler.Instance.getStringForKey (eLanguageKeys.fact) +" : ";
 
 		//Hint
-		_sRandomValue = PlayerPrefs.GetInt("Pause_ArcheryHintStats") + 1;
+		_iShownIndex = PlayerPrefs.GetInt("Pause_ArcheryHintStats") + 1;
 		// Hints cycle over the length of the hint array, but only indexes 0 to 2 have localized
 		// text; any other index shows the hint label with no hint.
-		if(_sRandomValue >= _Hints.Length) {
-			_sRandomValue = 0;
+		if(_iShownIndex >= _Hints.Length) {
+			_iShownIndex = 0;
 		}
-		PlayerPrefs.SetInt("Pause_ArcheryHintStats" , _sRandomValue);
+		PlayerPrefs.SetInt("Pause_ArcheryHintStats" , _iShownIndex);
 		string _sHint = string.Empty;
-		if (_sRandomValue == 0) {
+		if (_iShownIndex == 0) {
 			_sHint = string.Empty + LanguageHandler.Instance.getStringForKey (eLanguageKeys.hint1);
-		} else if (_sRandomValue == 1) {
+		} else if (_iShownIndex == 1) {
 			_sHint = string.Empty + LanguageHandler.Instance.getStringForKey (eLanguageKeys.hint2);
-		} else if (_sRandomValue == 2) {
+		} else if (_iShownIndex == 2) {
 			_sHint = string.Empty + LanguageHandler.Instance.getStringForKey (eLanguageKeys.hint3);
 		}
 		_HintText.text = string.Empty + LanguageHandler.Instance.getStringForKey (eLanguageKeys.hint) + " : " + _sHint;
