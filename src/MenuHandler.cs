@@ -53,13 +53,13 @@ public class MenuHandler : MonoBehaviour
     /// </summary>
     void Awake() 	
 	{
-		eLanguages g = eLanguages.en;
+		eLanguages mLang = eLanguages.en;
 		if (PlayerPrefs.HasKey("LanguageSelected"))
 		{
 			// Enum.Parse throws if the stored string is not an eLanguages name.
-			g = (eLanguages)Enum.Parse(typeof(eLanguages), PlayerPrefs.GetString("LanguageSelected"));
+			mLang = (eLanguages)Enum.Parse(typeof(eLanguages), PlayerPrefs.GetString("LanguageSelected"));
 		}
-		ChangeLang(g);
+		ChangeLang(mLang);
 		SetDataInStart ();
 	}
 	void Start()
@@ -704,7 +704,8 @@ Debug.Log("DEvice LAng :"+Application.systemLanguage);
 		int i = 0;
 		int iUnlockedWorld = int.Parse (sData[0]);
 		// Every merge keeps the larger of cloud and local, so restoring never lowers local
-		// progress. The GetInt defaults match the values SetDataInStart seeds.
+		// progress. The GetInt defaults match the values SetDataInStart seeds, except the bows' 1
+		// (seeded 1000).
 		if (iUnlockedWorld > PlayerPrefs.GetInt (StaticVariables._sUnlockedWorldCount, 1))
 		{
 			PlayerPrefs.SetInt (StaticVariables._sUnlockedWorldCount, iUnlockedWorld);
@@ -880,8 +881,8 @@ Debug.Log("DEvice LAng :"+Application.systemLanguage);
 		{
 			PlayerPrefs.SetInt (s, i);
 		}
-		// Coins, stars and arrows also keep the maximum, so coins spent locally after the cloud
-		// save are not restored by a larger cloud total.
+		// Coins, stars and arrows also keep the maximum, so a larger cloud total brings back coins
+		// spent locally after the cloud save.
 		i = int.Parse (sData[10]);
 		if (i > PlayerPrefs.GetInt (StaticVariables._sTotalCoins, 0))
 		{
