@@ -118,9 +118,9 @@ public class AchievementsHandler : MonoBehaviour {
 
 			case eACHIEVEMENTS_STATE.Pendulum_5:
 				iPendulumTarget = 5;
-				int iPenduatus = PlayerPrefs.GetInt ("PendulumTarget_Achie") + 1;
-				PlayerPrefs.SetInt("PendulumTarget_Achie", iPenduatus);
-				if (iPenduatus >= iPendulumTarget) {
+				int iPendulumStatus = PlayerPrefs.GetInt ("PendulumTarget_Achie") + 1;
+				PlayerPrefs.SetInt("PendulumTarget_Achie", iPendulumStatus);
+				if (iPendulumStatus >= iPendulumTarget) {
 					UnlockAchievement(mAchiID);
 				}
 				break;
@@ -144,14 +144,14 @@ public class AchievementsHandler : MonoBehaviour {
 				break;
 
 			case eACHIEVEMENTS_STATE.World1_AllLevels_3Stars:
-				int n3StarLevels1 = 0;
+				int nStarsInWorld1 = 0;
 				for (int n = 1; n <= StaticVariables._iTotalLevels; n++) {
 					string sTemp = StaticVariables._sStarsForLevels + 1 + "_" + n;
-					n3StarLevels1 += PlayerPrefs.GetInt(sTemp,0);
+					nStarsInWorld1 += PlayerPrefs.GetInt(sTemp,0);
 				}
 				// This adds up the stars, not the levels, and unlocks only when the sum is exactly
 				// 90.
-				if (n3StarLevels1 == 90) {
+				if (nStarsInWorld1 == 90) {
 					UnlockAchievement(mAchiID);
 				}
 				break;
@@ -202,12 +202,12 @@ public class AchievementsHandler : MonoBehaviour {
 				break;
 
 			case eACHIEVEMENTS_STATE.World2_AllLevels_3Stars:
-				int n3StarLevels2 = 0;
+				int nStarsInWorld2 = 0;
 				for (int n = 1; n <= StaticVariables._iTotalLevels; n++) {
 					string sTemp = StaticVariables._sStarsForLevels + 2 + "_" + n;
-					n3StarLevels2 += PlayerPrefs.GetInt(sTemp,0);
+					nStarsInWorld2 += PlayerPrefs.GetInt(sTemp,0);
 				}
-				if (n3StarLevels2 == 90) {
+				if (nStarsInWorld2 == 90) {
 					UnlockAchievement(mAchiID);
 				}
 				break;
@@ -218,29 +218,29 @@ public class AchievementsHandler : MonoBehaviour {
 			case eACHIEVEMENTS_STATE.Zombies_250:
 				// All four zombie ids share one counter, and each call adds one. The 100th call
 				// unlocks 25, 50 and 100 together.
-				int iZombiesTartget = PlayerPrefs.GetInt ("Zombie_Achi") + 1;
-				PlayerPrefs.SetInt("Zombie_Achi", iZombiesTartget);
-				if (iZombiesTartget >= 25) {
+				int iZombiesStatus = PlayerPrefs.GetInt ("Zombie_Achi") + 1;
+				PlayerPrefs.SetInt("Zombie_Achi", iZombiesStatus);
+				if (iZombiesStatus >= 25) {
 					UnlockAchievement(eACHIEVEMENTS_STATE.Zombies_25);	
 				}
-				if (iZombiesTartget >= 50) {
+				if (iZombiesStatus >= 50) {
 					UnlockAchievement(eACHIEVEMENTS_STATE.Zombies_50);	
 				}
-				if (iZombiesTartget >= 100) {
+				if (iZombiesStatus >= 100) {
 					UnlockAchievement(eACHIEVEMENTS_STATE.Zombies_100);	
 				}
-				if (iZombiesTartget >= 250) {
+				if (iZombiesStatus >= 250) {
 					UnlockAchievement(eACHIEVEMENTS_STATE.Zombies_250);	
 				}
 				break;
 
 			case eACHIEVEMENTS_STATE.World3_AllLevels_3Stars:
-				int n3StarLevels3 = 0;
+				int nStarsInWorld3 = 0;
 				for (int n = 1; n <= StaticVariables._iTotalLevels; n++) {
 					string sTemp = StaticVariables._sStarsForLevels + 3 + "_" + n;
-					n3StarLevels3 += PlayerPrefs.GetInt(sTemp,0);
+					nStarsInWorld3 += PlayerPrefs.GetInt(sTemp,0);
 				}
-				if (n3StarLevels3 == 90) {
+				if (nStarsInWorld3 == 90) {
 					UnlockAchievement(mAchiID);
 				}
 				break;	
@@ -258,9 +258,7 @@ public class AchievementsHandler : MonoBehaviour {
 	public void SaveMyDataSavedGames(){
 
 
-		string _savedNames = getStringWithAllGameDatas();
-		
-		byte[] myData = System.Text.Encoding.UTF8.GetBytes(_savedNames);
+		byte[] myData = System.Text.Encoding.UTF8.GetBytes(getStringWithAllGameDatas());
 		PlayGameServicesHandler.Instance.SaveGame(_savedGameName, myData);
 	}
 
