@@ -46,7 +46,7 @@ public class GetStars : MonoBehaviour
 		if (LevelSelection.Instance != null) 
 		{
 
-			string sHs2 = StaticVariables._sLevelsUnlockedInWorld + StaticVariables._iSelectedWorld;
+			string sUnlockedLevelsKey = StaticVariables._sLevelsUnlockedInWorld + StaticVariables._iSelectedWorld;
 
 			Sprite spriteForButton = LevelSelection.Instance.getSpriteForLevel(LevelNum);
 
@@ -62,15 +62,13 @@ public class GetStars : MonoBehaviour
 			}
 
 			// An unset key reads as 0, so with no saved progress every level is locked.
-			if( LevelNum <=  PlayerPrefs.GetInt ( sHs2 ))
+			if( LevelNum <=  PlayerPrefs.GetInt ( sUnlockedLevelsKey ))
 			{
 				GetComponent<Button>().interactable = true;
 
-				int lnID = LevelNum;
+				string sStarsKey = StaticVariables._sStarsForLevels  + StaticVariables._iSelectedWorld + "_"  + LevelNum;
 
-				string newSHS = StaticVariables._sStarsForLevels  + StaticVariables._iSelectedWorld + "_"  + lnID;
-
-				int starsForLevel = PlayerPrefs.GetInt (newSHS);
+				int starsForLevel = PlayerPrefs.GetInt (sStarsKey);
 
 				for (int i = 0; i < _stars.Length; i++) 
 				{
@@ -99,9 +97,7 @@ public class GetStars : MonoBehaviour
 
 				GetComponent<Button> ().interactable = false;
 
-				Color color = new Color (1, 1, 1, .5f);
-
-				gameobj.GetComponent<Image> ().color = color;
+				gameobj.GetComponent<Image> ().color = new Color (1, 1, 1, .5f);
 			}
 			// The sprite is replaced only when one is returned for this level.
 			if (gameobj && spriteForButton)

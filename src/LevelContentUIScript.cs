@@ -15,8 +15,8 @@ public class LevelContentUIScript : MonoBehaviour {
 
 		iSelectedLevel = int.Parse(levels[1]);
 
-		string sLevelZero = StaticVariables._sStarsForLevels + StaticVariables._iSelectedWorld + "_" + iSelectedLevel;
-		int starsCount = PlayerPrefs.GetInt(sLevelZero);
+		string sStarsKey = StaticVariables._sStarsForLevels + StaticVariables._iSelectedWorld + "_" + iSelectedLevel;
+		int starsCount = PlayerPrefs.GetInt(sStarsKey);
 
 		for(int i = 0;i<_stars.Length;i++)
 		{

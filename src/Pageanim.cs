@@ -39,11 +39,11 @@ public class Pageanim : MonoBehaviour {
 	void OnenablechangeScroll()
 	{
 		float pos =1f;
-		string sHs2 = StaticVariables._sLevelsUnlockedInWorld + StaticVariables._iSelectedWorld;
-		int levelPref = PlayerPrefs.GetInt (sHs2);
+		string sUnlockedLevelsKey = StaticVariables._sLevelsUnlockedInWorld + StaticVariables._iSelectedWorld;
+		int levelPref = PlayerPrefs.GetInt (sUnlockedLevelsKey);
 		// The cast avoids integer division. Level 15 gives pos 0.5 and x 3000, level 30 gives x 0,
 		// and no progress gives x 6000.
-		pos = 1f - ((float)levelPref / 30);
+		pos = 1f - ((float)levelPref / StaticVariables._iTotalLevels);
 
 		if (_ScrollView) 
 		{

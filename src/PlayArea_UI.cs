@@ -49,13 +49,13 @@ public class PlayArea_UI : MonoBehaviour
         // Resets timeScale to 1 so play runs at normal speed whenever the play area opens.
         Time.timeScale = 1;
        
-        int tempInt = PlayerPrefs.GetInt("ShowInstructions_1");
+        int iFirstInstructionShown = PlayerPrefs.GetInt("ShowInstructions_1");
       
         StaticVariables.mGameState = e_GAME_UI_STATE.e_GAME_UI_GAMEPLAY_SCREEN;
         // On the first play of world 1 level 1, the flag is saved as 1 so the instruction shows
         // only once. The method then returns before the top bar and buttons animate in. In every
         // other case ShowInstruction gets 100 and the bar animates in.
-        if(tempInt == 0 && StaticVariables._iCurrentLevelNo == 1 && StaticVariables._iSelectedWorld == 1)
+        if(iFirstInstructionShown == 0 && StaticVariables._iCurrentLevelNo == 1 && StaticVariables._iSelectedWorld == 1)
         {
             StaticVariables._isInstructionAvalaible = true;
             PlayerPrefs.SetInt("ShowInstructions_1", 1);
