@@ -88,7 +88,7 @@ public class BulletCamera : MonoBehaviour
 		// On the first play the first shot moves the instructions on; instruction 4 clears itself.
 		if (StaticVariables._isInstructionAvalaible && StaticVariables._iArrowUsedInLevel == 1)
 			InstructionHandler.Instance.ShowInstruction(4);
-		lastArrow = Instantiate(_ArrowPrefab, transform.position, transform.rotation) as GameObject;
+		lastArrow = Instantiate(_ArrowPrefab, transform.position, transform.rotation);
 		_iEffectNo = GameManager._manager.currentCamEffectNo;
 		_fEffectTime = 0;
 		StaticVariables._bIsCameraEffects = true;

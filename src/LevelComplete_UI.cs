@@ -118,7 +118,7 @@ public class LevelComplete_UI : MonoBehaviour
             if (i < starCount)
             {
                 SoundManager.Instance.PlayLevelStarsEffects();
-                GameObject effect = Instantiate(_StarEffect) as GameObject;
+                GameObject effect = Instantiate(_StarEffect);
                 effect.transform.position = _StarPos[i];
                 effect.transform.localScale = Vector3.one * 15f;
               
@@ -133,7 +133,7 @@ public class LevelComplete_UI : MonoBehaviour
                 }
                 yield return new WaitForSeconds(0.35f);
                 Destroy(effect);
-                effect = Instantiate(_StarParticle) as GameObject;
+                effect = Instantiate(_StarParticle);
                 effect.transform.position = _StarPos[i];
                 // The particle removes itself after 1 s. The pop effect above is destroyed once
                 // its 0.35 s wait ends.

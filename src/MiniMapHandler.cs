@@ -69,7 +69,7 @@ public class MiniMapHandler : MonoBehaviour {
 			edgepoint = 3;
 		}
 
-		Vector3 viewpos = intersect (edgepoint, v_centerPos, (Vector3)screenPos);
+		Vector3 viewpos = intersect (edgepoint, v_centerPos, screenPos);
 		viewpos.x /= Screen.width;
 		viewpos.y /= Screen.height;
 

@@ -20,8 +20,7 @@ public class SideCharacters : MonoBehaviour
     /// </summary>
     void ChangeIdleAnimation()
     {
-        int temp = Random.Range(0, 3);
-        _self.SetInteger("IdleNumber",temp);
+        _self.SetInteger("IdleNumber", Random.Range(0, 3));
 
     }
 }

@@ -50,40 +50,39 @@ public class TargetHitManager : MonoBehaviour
     void Update()
     {
     }
-    public void TargetHitName(GameObject targetHitName, GameObject arrowObj)
+    public void TargetHitName(GameObject targetHit, GameObject arrowObj)
     {
         // Keeps only the text before the first space, so "Pot (3)" becomes "Pot" and matches its
         // case label. The rename is permanent on the object.
-        string[] a = targetHitName.name.Split(new char[] { ' ' });
-        targetHitName.name = a[0];
+        string[] nameParts = targetHit.name.Split(new char[] { ' ' });
+        targetHit.name = nameParts[0];
         
-        Debug.Log(targetHitName.name);
-        Rigidbody r = arrowObj.GetComponent<Rigidbody>();
+        Debug.Log(targetHit.name);
         // Removing the arrow's Rigidbody stops physics, so the arrow stays fixed once it is
         // parented to the target below.
-        Destroy(r);
+        Destroy(arrowObj.GetComponent<Rigidbody>());
         SoundManager.Instance.PlayArrowHitEffect();
         // These fields must be set before any effect helper runs, because every helper reads
         // mg_targetHit or mg_arrow.
-        mg_targetHit = targetHitName;
+        mg_targetHit = targetHit;
         mg_arrow = arrowObj;
-        arrowObj.transform.parent = targetHitName.transform;
+        arrowObj.transform.parent = targetHit.transform;
         
         //Ancient World
         if (StaticVariables._iSelectedWorld == 1)
         {
             if (AncientMapHandler.Instance)
-                AncientMapHandler.Instance.CheckForDestroyedObjects(targetHitName);
+                AncientMapHandler.Instance.CheckForDestroyedObjects(targetHit);
 
             // Names with no matching case still get the arrow attached and the hit sound, but do
             // not count toward the level.
-            switch (targetHitName.name)
+            switch (targetHit.name)
             {
                 case "RevealTarget":
-                    targetHitName.GetComponent<RevealTargetShot>().ShowTarget();
+                    targetHit.GetComponent<RevealTargetShot>().ShowTarget();
                     break;
                 case "OpenWheelDoor":
-                    targetHitName.GetComponent<OpenWheelDoor>().OpenDoor();
+                    targetHit.GetComponent<OpenWheelDoor>().OpenDoor();
                     break;
                 case "Target":
                     AchievementsHandler.Instance.CheckForAchievement(eACHIEVEMENTS_STATE.Windmill_10);
@@ -93,17 +92,17 @@ public class TargetHitManager : MonoBehaviour
                 case "SmallTrgt":
                     AchievementsHandler.Instance.CheckForAchievement(eACHIEVEMENTS_STATE.Pendulum_5);
                     PotEffect();
-                    targetHitName.transform.GetComponentInParent<DoublePendulum>().ChangeState(true);
+                    targetHit.transform.GetComponentInParent<DoublePendulum>().ChangeState(true);
                     CallGameManager();
                     break;
                 case "LargeTrgt":
                     AchievementsHandler.Instance.CheckForAchievement(eACHIEVEMENTS_STATE.Pendulum_5);
                     PotEffect();
-                    targetHitName.transform.GetComponentInParent<DoublePendulum>().ChangeState(false);
+                    targetHit.transform.GetComponentInParent<DoublePendulum>().ChangeState(false);
                     CallGameManager();
                     break;
                 case "SwingPot":
-                    targetHitName.transform.parent.GetComponent<PotSwing>().SwingOff();
+                    targetHit.transform.parent.GetComponent<PotSwing>().SwingOff();
                     PotEffect();
                     CallGameManager();
                     break;
@@ -111,32 +110,32 @@ public class TargetHitManager : MonoBehaviour
                 case "StatueFull":
                     // The collider is disabled first so a second arrow cannot trigger the fall and
                     // count the statue twice.
-                    targetHitName.GetComponent<Collider>().enabled = false;
+                    targetHit.GetComponent<Collider>().enabled = false;
                     DustEffect();
                     FallAnimation();
                     CallGameManager();
                     break;
                 case "StatueHalf":
                 case "HalfStatue":
-                    targetHitName.GetComponent<Collider>().enabled = false;
+                    targetHit.GetComponent<Collider>().enabled = false;
                     DustEffect();
                     AddForceToTarget();
                     CallGameManager();
                     break;
                 case "iTweenStatue":
-                    targetHitName.GetComponent<Collider>().enabled = false;
-                    targetHitName.GetComponentInParent<SimpleTargetAnim>().StopItween();
+                    targetHit.GetComponent<Collider>().enabled = false;
+                    targetHit.GetComponentInParent<SimpleTargetAnim>().StopItween();
                     FallAnimation();
                     CallGameManager();
                     break;
 
                 case "PotChild":
-                    targetHitName.GetComponent<Collider>().enabled = false;
-                    targetHitName.transform.parent.gameObject.GetComponent<Collider>().enabled = false;
+                    targetHit.GetComponent<Collider>().enabled = false;
+                    targetHit.transform.parent.gameObject.GetComponent<Collider>().enabled = false;
                     CallGameManager();
                     break;
                 case "Kite":
-                    targetHitName.GetComponent<Collider>().enabled = false;
+                    targetHit.GetComponent<Collider>().enabled = false;
                     AnimationStop();
                     // mCol_target holds the kite's parent colliders, which RemoveColliderGroup
                     // turns off 5 seconds later. A second kite hit within that window turns the
@@ -148,7 +147,7 @@ public class TargetHitManager : MonoBehaviour
                     }
                     // GetComponents returns only the colliders on the parent itself, not on its
                     // children.
-                    mCol_target = targetHitName.transform.parent.gameObject.GetComponents<Collider>();
+                    mCol_target = targetHit.transform.parent.gameObject.GetComponents<Collider>();
                     AnimationStop();
                     AddForceToTarget();
                     Invoke("RemoveColliderGroup", 5.0f);
@@ -156,43 +155,43 @@ public class TargetHitManager : MonoBehaviour
                     CallGameManager();
                     break;
                 case "PotLarge":
-                    targetHitName.GetComponent<Collider>().enabled = false;
+                    targetHit.GetComponent<Collider>().enabled = false;
                     DustEffect();
                     AddForceToTarget();
                     CallGameManager();
                     break;
                 case "PotSmall":
                     AchievementsHandler.Instance.CheckForAchievement(eACHIEVEMENTS_STATE.Pots_5);
-                    targetHitName.GetComponent<Collider>().enabled = false;
+                    targetHit.GetComponent<Collider>().enabled = false;
                     PotEffect();
                     CallGameManager();
 
                     break;
                 case "PotMed_1":
                     AchievementsHandler.Instance.CheckForAchievement(eACHIEVEMENTS_STATE.Pots_5);
-                    targetHitName.GetComponent<Collider>().enabled = false;
+                    targetHit.GetComponent<Collider>().enabled = false;
                     PotEffect();
                     CallGameManager();
                     break;
                 case "PotMed_2":
                     AchievementsHandler.Instance.CheckForAchievement(eACHIEVEMENTS_STATE.Pots_5);
-                    targetHitName.GetComponent<Collider>().enabled = false;
+                    targetHit.GetComponent<Collider>().enabled = false;
                     PotEffect();
                     CallGameManager();
                     break;
                 case "Pot":
-                    targetHitName.GetComponent<Collider>().enabled = false;
+                    targetHit.GetComponent<Collider>().enabled = false;
                     PotEffect();
                     CallGameManager();
                     break;
 
                 case "Theme2_Obs1":
-                    targetHitName.GetComponent<Collider>().enabled = false;
+                    targetHit.GetComponent<Collider>().enabled = false;
                     PotEffect();
                     CallGameManager();
                     break;
                 case "Theme2_Obs2":
-                    targetHitName.GetComponent<Collider>().enabled = false;
+                    targetHit.GetComponent<Collider>().enabled = false;
                     PotEffect();
                     CallGameManager();
                     break;
@@ -201,12 +200,12 @@ public class TargetHitManager : MonoBehaviour
         //Forest World
         else if (StaticVariables._iSelectedWorld == 2)
         {
-            Debug.Log(targetHitName.name);
-			switch (targetHitName.name) 
+            Debug.Log(targetHit.name);
+			switch (targetHit.name) 
 			{
                 case "Head":
 						if(UIHandler.Instance)
-							UIHandler.Instance.onAnimalHit(targetHitName.transform.position,"Head Shot");
+							UIHandler.Instance.onAnimalHit(targetHit.transform.position,"Head Shot");
 						// This must run before CallGameManager, because it sets _HitAnimalsScr,
 						// which CallGameManager and the deer check below read.
 						ForestTheme_HitAnimals ();
@@ -223,7 +222,7 @@ public class TargetHitManager : MonoBehaviour
 						break;
                 case "LegCollider":
 						if(UIHandler.Instance)
-							UIHandler.Instance.onAnimalHit(targetHitName.transform.position,"Body Shot");
+							UIHandler.Instance.onAnimalHit(targetHit.transform.position,"Body Shot");
 						ForestTheme_HitAnimals ();
 						BloodEffect ();
                     _HitAnimalArea = eENEMY_HIT_AREA.Normal;
@@ -231,7 +230,7 @@ public class TargetHitManager : MonoBehaviour
                         break;
                 case "BodyCollider":
 						if(UIHandler.Instance)
-							UIHandler.Instance.onAnimalHit(targetHitName.transform.position,"Body Shot");
+							UIHandler.Instance.onAnimalHit(targetHit.transform.position,"Body Shot");
 						ForestTheme_HitAnimals ();
 						BloodEffect ();
                     _HitAnimalArea = eENEMY_HIT_AREA.Normal;
@@ -247,18 +246,18 @@ public class TargetHitManager : MonoBehaviour
         {
             // The hit collider may be on a child bone, so the zombie controller is looked up on
             // the object first and then on the hierarchy root.
-            if (targetHitName.tag == "Target")
+            if (targetHit.tag == "Target")
             {
                 BloodEffect();
                 AchievementsHandler.Instance.CheckForAchievement(eACHIEVEMENTS_STATE.Zombies_250);
                 CallGameManager();
-                if (targetHitName.GetComponent<ZombieController>())
+                if (targetHit.GetComponent<ZombieController>())
                 {
-                    targetHitName.GetComponent<ZombieController>().changeState(ZombieState.Dead);
+                    targetHit.GetComponent<ZombieController>().changeState(ZombieState.Dead);
                 }
                 else
                 {
-                    GameObject rootObj = targetHitName.transform.root.gameObject;
+                    GameObject rootObj = targetHit.transform.root.gameObject;
                     if (rootObj)
                     {
                         if (rootObj.GetComponent<ZombieController>())
@@ -281,13 +280,13 @@ public class TargetHitManager : MonoBehaviour
 		_HitAnimalsScr = null;
 		// If no EnemyAI exists in the parents, .gameObject throws before the null check below, so
 		// that else branch is never reached.
-		GameObject a = mg_targetHit.GetComponentInParent<EnemyAI> ().gameObject;
-		if (a) 
+		GameObject animalObj = mg_targetHit.GetComponentInParent<EnemyAI> ().gameObject;
+		if (animalObj) 
 		{
-			_HitAnimalsScr = a.GetComponent<EnemyAI> ();
+			_HitAnimalsScr = animalObj.GetComponent<EnemyAI> ();
 			_HitAnimalsScr.OnDeathChangeProperties ();
 			// DestroyAfterDelay goes on the EnemyAI's parent, so a parent is required.
-			a.transform.parent.gameObject.AddComponent<DestroyAfterDelay> ();
+			animalObj.transform.parent.gameObject.AddComponent<DestroyAfterDelay> ();
             if (_HitAnimalsScr.mEnemyType == eENEMY_TYPE.Lion)
             {
                 AchievementsHandler.Instance.CheckForAchievement(eACHIEVEMENTS_STATE.Lions_10);
@@ -349,9 +348,8 @@ public class TargetHitManager : MonoBehaviour
         {
             mg_targetHit.AddComponent<Rigidbody>();
         }
-        Rigidbody Blocks = mg_targetHit.GetComponent<Rigidbody>();
         // An impulse of 2 along the target's back, pushing it away from the front face.
-        Blocks.AddForce(-mg_targetHit.transform.forward * 2.0f, ForceMode.Impulse);
+        mg_targetHit.GetComponent<Rigidbody>().AddForce(-mg_targetHit.transform.forward * 2.0f, ForceMode.Impulse);
         Destroy(mg_targetHit, 3.0f);
         
     }
@@ -369,7 +367,7 @@ public class TargetHitManager : MonoBehaviour
         // The offset is reset to forward here. BloodEffect reuses whatever value is stored at that
         // moment.
         mv_offSetValue = Vector3.forward;
-        mg_effectParent = Instantiate(mg_Woodeffect, mv_offSetValue, mg_arrow.transform.rotation) as GameObject;
+        mg_effectParent = Instantiate(mg_Woodeffect, mv_offSetValue, mg_arrow.transform.rotation);
         mg_effectParent.transform.parent = mg_arrow.transform;
         // Because the effect is parented to the arrow, it sits one unit along the arrow's local
         // forward axis.
@@ -378,7 +376,7 @@ public class TargetHitManager : MonoBehaviour
     public void BloodEffect()
     {
         
-        mg_effectParent = Instantiate(mg_BloodEffect, mv_offSetValue, mg_arrow.transform.rotation) as GameObject;
+        mg_effectParent = Instantiate(mg_BloodEffect, mv_offSetValue, mg_arrow.transform.rotation);
         mg_effectParent.transform.parent = mg_targetHit.transform;
         mg_effectParent.transform.localPosition = mv_offSetValue;
 
