@@ -356,11 +356,9 @@ public class ExternalInterfaceHandler : MonoBehaviour {
 	//Buttons handler
 	public string getStringForBuyButtons(int buttonId)
 	{
-		string buttonString = "Buy";
 		// Returns the stored price text for the product, or "Buy" if none is stored. buttonId must
 		// be a valid index into AdsManager.productIds.
-		buttonString = PlayerPrefs.GetString (AdsManager.Instance.productIds [buttonId].id, "Buy");
-		return buttonString;
+		return PlayerPrefs.GetString (AdsManager.Instance.productIds [buttonId].id, "Buy");
 	}
 	void LC_AD()
 	{
@@ -393,7 +391,7 @@ public class ExternalInterfaceHandler : MonoBehaviour {
 		Debug.Log ("*** SIGN IN BTN __");
 		PlayGameServicesHandler.Instance.PlayGamesButtonClick();
 	}
-	public void CheckSignInTexture(string bb = "null")
+	public void CheckSignInTexture(string signInState = "null")
 	{
 		// MenuHandler is used only while MenuScene is the loaded scene.
 		if(Application.loadedLevelName =="MenuScene")

@@ -6,7 +6,7 @@ using SmartLocalization;
 public class InAppOffers : MonoBehaviour {
 
 	private bool isOfferAvalaible;
-	private string isOfferClaimed = "Archery_IsOfferClaimed";
+	private string _sOfferClaimedKey = "Archery_IsOfferClaimed";
 	private int _iOfferDaysCount;
 
 	public GameObject _OfferBtn;
@@ -24,7 +24,7 @@ public class InAppOffers : MonoBehaviour {
 
 		if(_iOfferDaysCount>=1 && _iOfferDaysCount<=3)
 		{
-			isOfferClaimed += _iOfferDaysCount;
+			_sOfferClaimedKey += _iOfferDaysCount;
 
 			if(_iOfferDaysCount >=1 && _iOfferDaysCount <=3)
 			{
@@ -33,7 +33,7 @@ public class InAppOffers : MonoBehaviour {
 				switch(_iOfferDaysCount)
 				{
 					case 1 :
-						if(PlayerPrefs.HasKey(isOfferClaimed))
+						if(PlayerPrefs.HasKey(_sOfferClaimedKey))
 							_OfferBtn.SetActive(false);
 						else
 						{
@@ -48,7 +48,7 @@ public class InAppOffers : MonoBehaviour {
 						break;
 
 					case 2 :
-						if(PlayerPrefs.HasKey(isOfferClaimed))
+						if(PlayerPrefs.HasKey(_sOfferClaimedKey))
 							_OfferBtn.SetActive(false);
 						else
 						{
@@ -63,7 +63,7 @@ public class InAppOffers : MonoBehaviour {
 						break;
 
 					case 3 :
-						if(PlayerPrefs.HasKey(isOfferClaimed))
+						if(PlayerPrefs.HasKey(_sOfferClaimedKey))
 							_OfferBtn.SetActive(false);
 						else
 						{
@@ -126,25 +126,25 @@ public class InAppOffers : MonoBehaviour {
 		switch(state)
 		{
 			case eBUTTON_CALL_STATE.CoinPack5:
-				PlayerPrefs.SetString(isOfferClaimed,"true");
-				totalCoins += 50000;
+				PlayerPrefs.SetString(_sOfferClaimedKey,"true");
+				totalCoins += StaticVariables._iShop5;
 				PlayerPrefs.SetInt(StaticVariables._sTotalCoins,totalCoins);
 				break;
 
 			case eBUTTON_CALL_STATE.CoinPack6:
-				PlayerPrefs.SetString(isOfferClaimed,"true");
-				totalCoins += 200000;
+				PlayerPrefs.SetString(_sOfferClaimedKey,"true");
+				totalCoins += StaticVariables._iShop6;
 				PlayerPrefs.SetInt(StaticVariables._sTotalCoins,totalCoins);
 				break;
 			
 			case eBUTTON_CALL_STATE.UnlockAllBows:
-				PlayerPrefs.SetString(isOfferClaimed,"true");
+				PlayerPrefs.SetString(_sOfferClaimedKey,"true");
 				MenuHandler.Instance.UnlockAllArrows();
 				MenuHandler.Instance.UnlockAllBows();
 				break;
 		}
 
-		if(PlayerPrefs.HasKey(isOfferClaimed))
+		if(PlayerPrefs.HasKey(_sOfferClaimedKey))
 			_OfferBtn.SetActive(false);
 
 		MenuHandler.Instance.OnOfferClose();

@@ -86,12 +86,12 @@ public class LanguageHandler : MonoBehaviour {
 
 	public string getStringForKey(eLanguageKeys key)
 	{
-		string language = LanguageManager.Instance.GetTextValue(key.ToString().ToLower());
+		string text = LanguageManager.Instance.GetTextValue(key.ToString().ToLower());
 
 		if(isUpper)
-		 	language = language.ToUpper();
+		 	text = text.ToUpper();
 
-		return language;
+		return text;
 	}
 
 	public void ChangeLanguage(eLanguages lang)

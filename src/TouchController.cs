@@ -3,15 +3,15 @@ using UnityEngine.EventSystems;
 
 public class TouchController : MonoBehaviour
 {
-    private Canvas BonusesAndPotionsCanvas;
-    private GameObject BonusesAndPotions;
+    private Canvas UICanvas;
+    private GameObject UICanvasObject;
 
 	public static int fingerId = 0;
 
     void Start()
     {
-        BonusesAndPotions = GameObject.FindGameObjectWithTag("UICanvas");
-        BonusesAndPotionsCanvas = BonusesAndPotions.GetComponent<Canvas>();
+        UICanvasObject = GameObject.FindGameObjectWithTag("UICanvas");
+        UICanvas = UICanvasObject.GetComponent<Canvas>();
     }
 	void Update()
 	{
