@@ -1,5 +1,5 @@
 /// <summary>
-/// A zombie walks toward the player until an arrow kills it.
+/// A zombie stands where the level put it (Walk) until an arrow kills it (Dead).
 /// </summary>
 public enum ZombieState
 {

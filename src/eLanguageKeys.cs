@@ -74,10 +74,6 @@ public enum eLanguageKeys
 	/// </summary>
 	ins1 = 59 ,
 	ins2 = 60 ,
-	/// <summary>
-	/// help1 and help2 follow help as 93 and 94, but help3 is 127. So help + 3 gives headshot (95),
-	/// not help3.
-	/// </summary>
 	ins3 = 61 ,
 	ins4 = 62 ,
 	ins5 = 63 ,
@@ -109,6 +105,10 @@ public enum eLanguageKeys
 	seconds = 89 ,
 	mission = 90 ,
 	ok = 91 ,
+	/// <summary>
+	/// help1 and help2 follow help as 93 and 94, but help3 is 127. So help + 3 gives headshot (95),
+	/// not help3.
+	/// </summary>
 	help = 92 ,
 	help1 = 93 ,
 	help2 = 94 ,
