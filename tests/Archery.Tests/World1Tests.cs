@@ -16,7 +16,7 @@ namespace Archery.Tests
 		static e_GAME_UI_STATE State => StaticVariables.mGameState;
 		static string L(eLanguageKeys key) => LanguageHandler.Instance.getStringForKey(key);
 
-		// World 1, level n, as LevelSelection's Play leaves it (the level-1 instructions already seen).
+		// World 1, level n, as LevelSelection's Play leaves it (the level-1 and level-3 instructions already seen).
 		static void Play(int level, int arrows = 50, int coins = 0, int unlocked = 0)
 		{
 			PlayerPrefs.SetInt(StaticVariables._sTotalArrows, arrows);

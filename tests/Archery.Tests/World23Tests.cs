@@ -47,7 +47,7 @@ namespace Archery.Tests
 			return log.Count(s => s == "PlayGameServicesHandler: unlock achievement YOUR_ACHIEVEMENT_ID_" + ach);
 		}
 
-		// Job 1: the mission pop-up at the start, Close to play, Mission to see what is left.
+		// The mission pop-up at the start, Close to play, Mission to see what is left.
 		[Fact]
 		public void ForestMissionOpensAtStartAndReopensWithWhatIsLeft()
 		{
@@ -61,7 +61,7 @@ namespace Archery.Tests
 			Assert.Equal("*Head shot 1 Goat standing still\n*Kill 1 Sheep on the move", TextOf("MissionText"));
 		}
 
-		// Job 1: on level 12 the animal indicator follows the mission once.
+		// On level 12 the animal indicator follows the mission once.
 		[Fact]
 		public void Level12ShowsTheAnimalIndicatorAfterTheMissionOnce()
 		{
@@ -75,7 +75,7 @@ namespace Archery.Tests
 			Assert.False(Active("AnimalIndicator"));
 		}
 
-		// Job 2: the three animals of level 1 shot in turn complete it with the forest reward.
+		// The three animals of level 1 shot in turn complete it with the forest reward.
 		[Fact]
 		public void ForestHitsCompleteTheLevelWithTheForestReward()
 		{
@@ -98,7 +98,7 @@ namespace Archery.Tests
 			Assert.Equal(1, Pref("GoatTarget_Achie"));
 		}
 
-		// Job 2: a shot animal dies once and its body goes a little later.
+		// A shot animal dies once and its body goes a little later.
 		[Fact]
 		public void AShotAnimalDiesOnceAndIsRemovedLater()
 		{
@@ -112,7 +112,7 @@ namespace Archery.Tests
 			Assert.False(wolf);
 		}
 
-		// Job 3: an attacking animal that reaches the hero fails the level.
+		// An attacking animal that reaches the hero fails the level.
 		[Fact]
 		public void AnAttackingAnimalReachingTheHeroFailsTheLevel()
 		{
@@ -131,7 +131,7 @@ namespace Archery.Tests
 			}
 		}
 
-		// Job 4: the indicator at the start, a zombie shot counts and dies, one reaching the hero fails.
+		// The indicator at the start, a zombie shot counts and dies, one reaching the hero fails.
 		[Fact]
 		public void ZombiesCountWhenShotAndFailTheLevelWhenTheyReachTheHero()
 		{
@@ -149,7 +149,7 @@ namespace Archery.Tests
 			Assert.True(Shown("FailReason"));
 		}
 
-		// Job 5: while frozen the clock stops, buttons wait, a zombie cannot hurt and the complete
+		// While frozen the clock stops, buttons wait, a zombie cannot hurt and the complete
 		// screen waits for the end of the freeze.
 		[Fact]
 		public void FreezeStopsTheClockAndHoldsTheCompleteScreen()
@@ -172,7 +172,7 @@ namespace Archery.Tests
 			Assert.True(Active("LevelComplete"));
 		}
 
-		// Job 6: on a level that introduces it, the indicator shows while the enemy is out of view
+		// On a level that introduces it, the indicator shows while the enemy is out of view
 		// and goes once the hero turns toward it.
 		[Fact]
 		public void EnemyIndicatorShowsUntilTheHeroTurnsTowardTheEnemy()
@@ -209,7 +209,7 @@ namespace Archery.Tests
 			Assert.True(Camera.main.transform.forward.y > view.y + 0.2f);
 		}
 
-		// Job 6: the stick walks the hero the way it faces, on the ground, the camera following; A aims and puts the bow away; a shoot
+		// The stick walks the hero the way it faces, on the ground, the camera following; A aims and puts the bow away; a shoot
 		// position aims with the tutorial hints; a Dead trigger fails the level.
 		[Fact]
 		public void TheHeroWalksAimsAndMeetsItsTriggers()
@@ -239,7 +239,7 @@ namespace Archery.Tests
 			Assert.True(Shown("FailReason"));
 		}
 
-		// Job 6: instructions 2, 3 and 5 on the first plays of world 1.
+		// Instructions 2, 3 and 5 on the first plays of world 1.
 		[Fact]
 		public void InstructionsFollowTheHero()
 		{
@@ -256,7 +256,7 @@ namespace Archery.Tests
 			Assert.Equal(LanguageHandler.Instance.getStringForKey(eLanguageKeys.ins5), TextOf("Instruction"));
 		}
 
-		// Job 7: every counter rises once per event and submits its GSConfig id at its threshold.
+		// Every counter rises once per event and submits its GSConfig id at its threshold.
 		[Fact]
 		public void EachCounterSubmitsItsAchievementAtItsThreshold()
 		{
@@ -276,7 +276,7 @@ namespace Archery.Tests
 			}
 		}
 
-		// Job 7: the star rules and the unlock ones.
+		// The star rules and the unlock ones.
 		[Fact]
 		public void StarAndUnlockAchievements()
 		{
