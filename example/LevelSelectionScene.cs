@@ -53,11 +53,11 @@ namespace ArcheryHost
 			Kit.Button("CoinBuy", world, On("CoinBuy"));
 			ls._CoinCountWorld = Kit.Text("WorldCoins", world);
 			ls._StarCount = Kit.Text("WorldStars", world);
-			ls._WorldBGs = new Image[3];
+			ls._WorldBGs = new Image[StaticVariables._iTotalWorlds];
 			Label("WorldTitle", world, eLanguageKeys.selection);
 			eLanguageKeys[] worldNames = { eLanguageKeys.ancient, eLanguageKeys.jungle, eLanguageKeys.zombie };
 			eLanguageKeys[] worldInfo = { eLanguageKeys.ancientdes, eLanguageKeys.jungledes, eLanguageKeys.zombiedes };
-			for (int w = 1; w <= 3; w++)
+			for (int w = 1; w <= StaticVariables._iTotalWorlds; w++)
 			{
 				Label("World" + w + "Name", Kit.Button("World" + w, world, On("World" + w)).transform, worldNames[w - 1]);
 				Button bg = Kit.Button("World" + w + "BG", world, On("" + w));

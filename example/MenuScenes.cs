@@ -27,7 +27,7 @@ namespace ArcheryHost
 			return t;
 		}
 
-		// A button whose first child is a text (the label, or the price for the unlock buttons).
+		// A button whose first child is its label, a text in the chosen language.
 		static Button Labelled(string name, Transform parent, UnityAction onClick, eLanguageKeys key)
 		{
 			Button b = Kit.Button(name, parent, onClick);
@@ -69,20 +69,19 @@ namespace ArcheryHost
 				Labelled("Store", main.transform, () => click("Store"), eLanguageKeys.store).gameObject,
 				Labelled("Settings", main.transform, () => click("Settings"), eLanguageKeys.settings).gameObject,
 				extras };
-			Transform x = extras.transform;
-			menu._SignInBtn = Kit.Button("SignIn", x, () => click("SignIn")).gameObject;
+			Transform extraButtons = extras.transform;
+			menu._SignInBtn = Kit.Button("SignIn", extraButtons, () => click("SignIn")).gameObject;
 			Kit.Text("SignInLabel", menu._SignInBtn.transform);
 			foreach (string name in new[] { "Achievements", "Leaderboard", "CloudSave" })
 			{
-				string n = name;
-				Kit.Button(n, x, () => click(n));
+				Kit.Button(name, extraButtons, () => click(name));
 			}
-			Labelled("MoreGames", x, () => click("MoreGames"), eLanguageKeys.more);
-			menu._DailyBonusBtn = Kit.Button("DailyBonus", x, () => click("DailyBonus")).gameObject;
-			offers._OfferBtn = Kit.Button("Offer", x, () => click("Offer")).gameObject;
+			Labelled("MoreGames", extraButtons, () => click("MoreGames"), eLanguageKeys.more);
+			menu._DailyBonusBtn = Kit.Button("DailyBonus", extraButtons, () => click("DailyBonus")).gameObject;
+			offers._OfferBtn = Kit.Button("Offer", extraButtons, () => click("Offer")).gameObject;
 
 			// The hourly bonus: the button, its fader and countdown, the icon and the claim effect.
-			Button hourlyBtn = Kit.Button("HourlyBonus", x, null);
+			Button hourlyBtn = Kit.Button("HourlyBonus", extraButtons, null);
 			Kit.Add<ButtonClickEffect>(hourlyBtn.gameObject);
 			HourlyBonus hourly = Kit.Add<HourlyBonus>(hourlyBtn.gameObject);
 			hourlyBtn.onClick.AddListener(hourly.ClaimHourlyBonus);
@@ -97,7 +96,7 @@ namespace ArcheryHost
 			hourly._HourlyBonusEffect.SetActive(false);
 
 			// The language dropdown: the toggle, the chosen name, and a list that opens (scale y).
-			GameObject langs = Kit.Obj("Languages", x);
+			GameObject langs = Kit.Obj("Languages", extraButtons);
 			DropDownLangSelect drop = Kit.Add<DropDownLangSelect>(langs);
 			menu.LangSelectScript = drop;
 			Kit.Button("LangSelect", langs.transform, () => drop.OnLangSelect("LangSelect"));
@@ -107,8 +106,7 @@ namespace ArcheryHost
 			drop._Container.localScale = new Vector3(1f, 0f, 1f);
 			foreach (string code in Languages)
 			{
-				string c = code;
-				Kit.Button(c, drop._Container, () => drop.OnLangSelect(c));
+				Kit.Button(code, drop._Container, () => drop.OnLangSelect(code));
 			}
 
 			// Store: the unlock buttons (child 0 shows the price) and the way to the coin shop.

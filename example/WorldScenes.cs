@@ -39,7 +39,7 @@ namespace ArcheryHost
 
 		public static void Register()
 		{
-			for (int w = 1; w <= 3; w++)
+			for (int w = 1; w <= StaticVariables._iTotalWorlds; w++)
 				for (int t = 1; t <= 2; t++)
 				{
 					int world = w, theme = t;
@@ -338,7 +338,7 @@ namespace ArcheryHost
 			// The map of the level being loaded: one marker per set, holding a mark named like each
 			// of its targets (a RevealTarget's Pot and a door's PotSmall come after it).
 			int level = StaticVariables._iCurrentLevelNo;
-			string[] marks = table[(level < 1 || level > 30 ? 1 : (level + 1) / 2) - 1].Split('|');
+			string[] marks = table[(level < 1 || level > StaticVariables._iTotalLevels ? 1 : (level + 1) / 2) - 1].Split('|');
 			for (int k = 0; k < marks.Length; k++)
 			{
 				Transform marker = Kit.Text("Map" + (k + 1), Map.transform, "Set " + (k + 1) + ":").transform;

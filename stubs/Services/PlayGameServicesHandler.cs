@@ -53,7 +53,7 @@ public class PlayGameServicesHandler : MonoBehaviour
 		Debug.Log("PlayGameServicesHandler: show achievements");
 	}
 
-	// Writes the saved game <name> (its bytes) to <prefs file>.savedgame_<name>.txt beside the prefs file.
+	// Writes the saved game <name> (its bytes) beside the prefs file: prefs.txt gives prefs.savedgame_<name>.txt.
 	public void SaveGame(string name, byte[] data)
 	{
 		string path = SavedGamePath(name);
