@@ -209,8 +209,9 @@ namespace Archery.Tests
 			Assert.True(Camera.main.transform.forward.y > view.y + 0.2f);
 		}
 
-		// The stick walks the hero the way it faces, on the ground, the camera following; A aims and puts the bow away; a shoot
-		// position aims with the tutorial hints; a Dead trigger fails the level.
+		// The stick walks the hero the way it faces, on the ground, the camera following; A aims and
+		// puts the bow away; a shoot position aims with the tutorial hints; a Dead trigger fails the
+		// level.
 		[Fact]
 		public void TheHeroWalksAimsAndMeetsItsTriggers()
 		{
